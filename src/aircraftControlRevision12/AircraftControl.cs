@@ -1,4 +1,4 @@
-namespace aircraftControlRevision12
+namespace AircraftControlRevision12
 {
     [System.Serializable]
     public class AircraftControl : UnityEngine.MonoBehaviour

@@ -1,0 +1,45 @@
+// Test helpers that play the host's part: a fresh scene for each test, and clicks, taps and keys
+// fed through Input and the frame step.
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest
+{
+	protected SceneTest() { Engine.NewScene(); }
+
+	protected const float Frame = 0.02f;
+
+	/// <summary>Clicks at a point given from the top left, as the GUI measures it.</summary>
+	protected static void Click(float x, float yFromTop)
+	{
+		Input.SetMouse(new Vector2(x, Screen.height - yFromTop), true);
+		Engine.Step(Frame);
+		Input.SetMouse(new Vector2(x, Screen.height - yFromTop), false);
+	}
+
+	/// <summary>Clicks in the middle of a rect that a class draws.</summary>
+	protected static void Click(Rect r) { Click(r.x + r.width / 2, r.y + r.height / 2); }
+
+	protected static void Press(KeyCode key)
+	{
+		Input.PressKey(key);
+		Engine.Step(Frame);
+		Input.ReleaseKey(key);
+	}
+
+	protected static T Attach<T>(string objectName = "host") where T : Component
+	{
+		return new GameObject(objectName).AddComponent<T>();
+	}
+
+	/// <summary>Sets every Texture2D field of a component to a blank placeholder.</summary>
+	protected static T WithTextures<T>(T component) where T : Component
+	{
+		foreach (var f in typeof(T).GetFields())
+			if (f.FieldType == typeof(Texture2D)) f.SetValue(component, new Texture2D());
+		return component;
+	}
+}
