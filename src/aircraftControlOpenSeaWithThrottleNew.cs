@@ -113,7 +113,7 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
         cur -= zeroAc;
         if (controlsEnabled)
             {
-                this.gameObject.transform.Rotate(new UnityEngine.Vector3(cur.x * maneuveurability * UnityEngine.Time.deltaTime, (float) 0, cur.y * maneuveurability * UnityEngine.Time.deltaTime));
+                this.gameObject.transform.Rotate(new UnityEngine.Vector3(cur.x * maneuveurability * UnityEngine.Time.deltaTime, (float) 0, cur.z * maneuveurability * UnityEngine.Time.deltaTime));
             }
         float yRotFromBankAngle = determineRotationFromBankAngle(this.gameObject.transform.localEulerAngles.z) * UnityEngine.Time.deltaTime;
         if (advancedControls)
