@@ -15,7 +15,7 @@ public class ApplyDamageToParent : MonoBehaviour
 	/// <summary>
 	/// Forwards damage to the parent's ApplyDamage. This needs a parent and a receiver there.
 	/// </summary>
-	public virtual void ApplyDamage(float damage)
+	public virtual void ApplyDamage(int damage)
 	{
 		this.gameObject.transform.parent.SendMessage("ApplyDamage", damage);
 	}

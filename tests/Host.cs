@@ -43,3 +43,13 @@ public abstract class SceneTest
 		return component;
 	}
 }
+
+/// <summary>Stands in for a mission script on the Main Camera: records the end messages it gets.</summary>
+public class MissionMessages : MonoBehaviour
+{
+	public readonly System.Collections.Generic.List<string> received = new System.Collections.Generic.List<string>();
+	void endGameKilledFriendly() { received.Add("endGameKilledFriendly"); }
+	void endGameCrashed(bool crashed) { received.Add("endGameCrashed"); }
+	void endGameFailedEvent() { received.Add("endGameFailedEvent"); }
+	void endGameSuccess() { received.Add("endGameSuccess"); }
+}

@@ -49,6 +49,9 @@ namespace UnityEngine
 
 		internal static List<GameObject> SceneObjects() { return scene; }
 
+		/// <summary>How many live scene objects have that name.</summary>
+		public static int SceneObjectsNamed(string name) { return scene.FindAll(g => g.name == name).Count; }
+
 		internal static List<MonoBehaviour> Behaviours()
 		{
 			var list = new List<MonoBehaviour>();
