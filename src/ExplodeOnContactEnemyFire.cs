@@ -20,7 +20,7 @@ public class ExplodeOnContactEnemyFire : MonoBehaviour
 	{
 		// Missiles and bombs ignore contact with the player aircraft: no explosion, no destruction
 		// and no damage.
-		if (gameObject.name == "maverick" || gameObject.name == "mk82bomb")
+		if (gameObject.name == "maverick" || gameObject.name == "mk82Bomb")
 		{
 			if (collide.transform.name == "a10e" || collide.transform.name == "a1skyraider")
 			{

@@ -49,8 +49,9 @@ namespace UnityEngine
 
 		internal static List<GameObject> SceneObjects() { return scene; }
 
-		/// <summary>How many live scene objects have that name.</summary>
-		public static int SceneObjectsNamed(string name) { return scene.FindAll(g => g.name == name).Count; }
+		/// <summary>The live scene objects of that name.</summary>
+		public static List<GameObject> SceneObjects(string name) { return scene.FindAll(g => g.name == name); }
+		public static int SceneObjectsNamed(string name) { return SceneObjects(name).Count; }
 
 		internal static List<MonoBehaviour> Behaviours()
 		{
