@@ -4,18 +4,6 @@ using Xunit;
 
 public class DamageTests : SceneTest
 {
-	static GameObject Obj(string name, Vector3 position, GameObject parent = null)
-	{
-		var go = new GameObject(name);
-		go.transform.position = position;
-		if (parent != null) go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static GameObject Prefab(string name) { return Engine.MakePrefab(new GameObject(name)); }
-
-	static int Count(string name) { return Engine.SceneObjectsNamed(name); }
-
 	static MissionMessages MainCamera()
 	{
 		var cam = Obj("Main Camera", Vector3.zero);

@@ -30,6 +30,19 @@ public abstract class SceneTest
 		Input.ReleaseKey(key);
 	}
 
+	protected static GameObject Obj(string name, Vector3 position, GameObject parent = null)
+	{
+		var go = new GameObject(name);
+		go.transform.position = position;
+		if (parent != null) go.transform.parent = parent.transform;
+		return go;
+	}
+
+	/// <summary>An object built only to be cloned.</summary>
+	protected static GameObject Prefab(string name) { return Engine.MakePrefab(new GameObject(name)); }
+
+	protected static int Count(string name) { return Engine.SceneObjects(name).Count; }
+
 	protected static T Attach<T>(string objectName = "host") where T : Component
 	{
 		return new GameObject(objectName).AddComponent<T>();

@@ -38,13 +38,6 @@ public class MissionTests : SceneTest
 		return go.AddComponent<Camera>();
 	}
 
-	static GameObject At(string name, Vector3 position)
-	{
-		var go = new GameObject(name);
-		go.transform.position = position;
-		return go;
-	}
-
 	static Mission Build(Type type, int level, int targetCount = 2, float firstFrames = 0.02f)
 	{
 		Engine.NewScene();
@@ -55,17 +48,17 @@ public class MissionTests : SceneTest
 		m.end = CameraObject("endCamera");
 		m.end.enabled = m.end.GetComponent<AudioListener>().enabled = false;
 		foreach (string name in new[] { "a10e", "a1skyraider" })
-			At(name, new Vector3(0, 100, 0)).AddComponent<AudioListener>().enabled = false;
+			Obj(name, new Vector3(0, 100, 0)).AddComponent<AudioListener>().enabled = false;
 		m.player = GameObject.Find(type == typeof(Korea1951Script) ? "a1skyraider" : "a10e");
-		m.complete = At("missionComplete", Vector3.zero).AddComponent<GUITexture>();
-		m.failed = At("missionFailed", Vector3.zero).AddComponent<GUITexture>();
+		m.complete = Obj("missionComplete", Vector3.zero).AddComponent<GUITexture>();
+		m.failed = Obj("missionFailed", Vector3.zero).AddComponent<GUITexture>();
 		m.complete.enabled = m.failed.enabled = false;
 		m.script = (MonoBehaviour)m.main.gameObject.AddComponent(type);
-		var targets = Enumerable.Range(0, targetCount).Select(i => At("target" + i, new Vector3(i * 30, 0, 300))).ToArray();
+		var targets = Enumerable.Range(0, targetCount).Select(i => Obj("target" + i, new Vector3(i * 30, 0, 300))).ToArray();
 		if (Spawns(type))
 		{
 			// Two spawn points side by side and two far apart: targets must end up 12 apart.
-			Set(m.script, "targetSpawnPoints", new[] { 0, 5, 100, 200 }.Select(x => At("spawn" + x, new Vector3(x, 0, 300))).ToArray());
+			Set(m.script, "targetSpawnPoints", new[] { 0, 5, 100, 200 }.Select(x => Obj("spawn" + x, new Vector3(x, 0, 300))).ToArray());
 			Set(m.script, "targets", targets.Select(Engine.MakePrefab).ToArray());
 		}
 		else
@@ -220,14 +213,31 @@ public class MissionTests : SceneTest
 
 	static Transform[] Route(int points, float spacing)
 	{
-		return Enumerable.Range(0, points).Select(i => At("waypoint" + i, new Vector3(i * spacing, 0, 0)).transform).ToArray();
+		return Enumerable.Range(0, points).Select(i => Obj("waypoint" + i, new Vector3(i * spacing, 0, 0)).transform).ToArray();
 	}
 
 	static GameObject Vehicle<T>(string name) where T : Component
 	{
-		GameObject prefab = Engine.MakePrefab(new GameObject(name));
+		GameObject prefab = Prefab(name);
 		prefab.AddComponent<T>();
 		return prefab;
+	}
+
+	/// <summary>soldier1, paveLow, and a spawner of one diverting pickup on a 20-point road; the
+	/// pickup's prefab is returned.</summary>
+	static GameObject DivertingConvoy(Vector3 soldier, float offRoadSpeed)
+	{
+		Obj("soldier1", soldier);
+		Obj("paveLow", new Vector3(0, 50, 300)).AddComponent<MoveAlongPathStayLevel>().pathPoints = Route(13, 0);
+		var spawner = Obj("spawner", Vector3.zero).AddComponent<SpawnWithRoute>();
+		spawner.navPoints = Route(20, 10);
+		spawner.spawnTimeFrequency = 100;
+		spawner.spawnObject1Probability = 1;
+		spawner.spawnObject1 = Vehicle<SpawnRouteReceiveWithDiversion>("pickup");
+		var route = spawner.spawnObject1.GetComponent<SpawnRouteReceiveWithDiversion>();
+		route.roadSpeed = 20;
+		route.offRoadSpeed = offRoadSpeed;
+		return spawner.spawnObject1;
 	}
 
 	[Fact]
@@ -235,7 +245,7 @@ public class MissionTests : SceneTest
 	{
 		// Spawns by the three probabilities, the route handed over before Start.
 		Mission m = Build(typeof(SerbiaLevel9Script), 9);
-		var spawner = At("spawner", Vector3.zero).AddComponent<SpawnWithRoute>();
+		var spawner = Obj("spawner", Vector3.zero).AddComponent<SpawnWithRoute>();
 		spawner.navPoints = Route(3, 1000);
 		spawner.spawnTimeFrequency = 0.1f;
 		spawner.spawnObject1 = Vehicle<SpawnRouteReceive>("truck");
@@ -244,7 +254,7 @@ public class MissionTests : SceneTest
 		foreach (var prefab in new[] { spawner.spawnObject1, spawner.spawnObject2, spawner.spawnObject3 })
 			prefab.GetComponent<SpawnRouteReceive>().speed = 20;
 		Engine.Run(10f);
-		int trucks = Engine.SceneObjectsNamed("truck(Clone)"), jeeps = Engine.SceneObjectsNamed("jeep(Clone)"), tanks = Engine.SceneObjectsNamed("tank(Clone)");
+		int trucks = Count("truck(Clone)"), jeeps = Count("jeep(Clone)"), tanks = Count("tank(Clone)");
 		Assert.InRange(trucks + jeeps + tanks, 80, 101);
 		Assert.InRange(trucks, 22, 50);
 		Assert.InRange(jeeps, 12, 40);
@@ -260,32 +270,22 @@ public class MissionTests : SceneTest
 
 		// A vehicle that reaches its last point is removed quietly.
 		m = Build(typeof(SerbiaLevel9Script), 9);
-		var convoy = At("spawner", Vector3.zero).AddComponent<SpawnWithRoute>();
+		var convoy = Obj("spawner", Vector3.zero).AddComponent<SpawnWithRoute>();
 		convoy.navPoints = Route(3, 10);
 		convoy.spawnTimeFrequency = 100;
 		convoy.spawnObject1Probability = 1;
 		convoy.spawnObject1 = Vehicle<SpawnRouteReceive>("truck");
 		convoy.spawnObject1.GetComponent<SpawnRouteReceive>().speed = 20;
 		Engine.Run(0.5f);
-		Assert.Equal(1, Engine.SceneObjectsNamed("truck(Clone)"));
+		Assert.Equal(1, Count("truck(Clone)"));
 		Engine.Run(1.5f);
-		Assert.Equal(0, Engine.SceneObjectsNamed("truck(Clone)"));
+		Assert.Equal(0, Count("truck(Clone)"));
 		Assert.False(m.failed.enabled);
 
 		// The diverting vehicle leaves the road for soldier1; a shot near it sends it back.
 		m = Build(typeof(SerbiaLevel9Script), 9);
-		At("soldier1", new Vector3(100, 0, 200));
-		At("paveLow", new Vector3(0, 50, 300)).AddComponent<MoveAlongPathStayLevel>().pathPoints = Route(13, 0);
-		var diverter = At("spawner", Vector3.zero).AddComponent<SpawnWithRoute>();
-		diverter.navPoints = Route(20, 10);
-		diverter.spawnTimeFrequency = 100;
-		diverter.spawnObject1Probability = 1;
-		diverter.spawnObject1 = Vehicle<SpawnRouteReceiveWithDiversion>("pickup");
-		var route = diverter.spawnObject1.GetComponent<SpawnRouteReceiveWithDiversion>();
-		route.roadSpeed = 20;
-		route.offRoadSpeed = 10;
-		var ears = At("ears", Vector3.zero);
-		ears.transform.parent = diverter.spawnObject1.transform;
+		GameObject diverting = DivertingConvoy(new Vector3(100, 0, 200), 10);
+		var ears = Obj("ears", Vector3.zero, diverting);
 		ears.AddComponent<checkForScare>();
 		var hearing = ears.AddComponent<SphereCollider>();
 		hearing.radius = 5;
@@ -294,7 +294,7 @@ public class MissionTests : SceneTest
 		GameObject pickup = GameObject.Find("pickup(Clone)");
 		for (int frame = 0; frame < 1000 && pickup.transform.position.z < 5; frame++) Engine.Step(0.02f);
 		Assert.InRange(pickup.transform.position.x, 50, 150);
-		var round = At("round", pickup.transform.position);
+		var round = Obj("round", pickup.transform.position);
 		round.tag = "avengerRound";
 		round.AddComponent<SphereCollider>();
 		Engine.Step(0.02f);
@@ -305,24 +305,16 @@ public class MissionTests : SceneTest
 
 		// Left alone, it reaches soldier1 and the mission fails.
 		m = Build(typeof(SerbiaLevel9Script), 9);
-		At("soldier1", new Vector3(100, 0, 100));
-		At("paveLow", new Vector3(0, 50, 300)).AddComponent<MoveAlongPathStayLevel>().pathPoints = Route(13, 0);
-		var alone = At("spawner", Vector3.zero).AddComponent<SpawnWithRoute>();
-		alone.navPoints = Route(20, 10);
-		alone.spawnTimeFrequency = 100;
-		alone.spawnObject1Probability = 1;
-		alone.spawnObject1 = Vehicle<SpawnRouteReceiveWithDiversion>("pickup");
-		alone.spawnObject1.GetComponent<SpawnRouteReceiveWithDiversion>().roadSpeed = 20;
-		alone.spawnObject1.GetComponent<SpawnRouteReceiveWithDiversion>().offRoadSpeed = 20;
+		DivertingConvoy(new Vector3(100, 0, 100), 20);
 		Engine.Run(20f);
 		Assert.True(m.failed.enabled);
 
 		// The helicopter stops at its pick-up point, the soldier boards, and the mission is won.
 		m = Build(typeof(SerbiaLevel9Script), 9);
-		var heli = At("paveLow", new Vector3(0, 0, 0)).AddComponent<MoveAlongPathStayLevel>();
+		var heli = Obj("paveLow", new Vector3(0, 0, 0)).AddComponent<MoveAlongPathStayLevel>();
 		heli.pathPoints = Route(15, 10);
 		heli.speed = 20;
-		var evac = At("soldier1", new Vector3(110, 0, 30)).AddComponent<MoveAlongPathSoldierEvac>();
+		var evac = Obj("soldier1", new Vector3(110, 0, 30)).AddComponent<MoveAlongPathSoldierEvac>();
 		evac.target = heli.gameObject;
 		evac.speed = 5;
 		RunTo(6f);
@@ -338,12 +330,12 @@ public class MissionTests : SceneTest
 
 		// MoveAlongPath stays at its last point; failMissionOnDestroy fails the mission.
 		m = Build(typeof(SerbiaLevel9Script), 9);
-		var mover = At("boat", Vector3.zero).AddComponent<MoveAlongPath>();
+		var mover = Obj("boat", Vector3.zero).AddComponent<MoveAlongPath>();
 		mover.pathPoints = Route(3, 10);
 		mover.speed = 10;
 		Engine.Run(4f);
 		Assert.Equal(new Vector3(20, 0, 0), mover.transform.position);
-		var friendly = At("friendly", Vector3.zero).AddComponent<failMissionOnDestroy>();
+		var friendly = Obj("friendly", Vector3.zero).AddComponent<failMissionOnDestroy>();
 		Engine.Step(0.02f);
 		UnityEngine.Object.Destroy(friendly.gameObject);
 		Engine.Step(0.02f);

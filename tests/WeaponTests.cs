@@ -4,18 +4,6 @@ using Xunit;
 
 public class WeaponTests : SceneTest
 {
-	static GameObject Obj(string name, Vector3 position, GameObject parent = null)
-	{
-		var go = new GameObject(name);
-		go.transform.position = position;
-		if (parent != null) go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static GameObject Prefab(string name) { return Engine.MakePrefab(new GameObject(name)); }
-
-	static int Count(string name) { return Engine.SceneObjectsNamed(name); }
-
 	static ParticleEmitter Trail(GameObject owner, string name)
 	{
 		var trail = Obj(name, owner.transform.position, owner).AddComponent<ParticleEmitter>();

@@ -51,7 +51,6 @@ namespace UnityEngine
 
 		/// <summary>The live scene objects of that name.</summary>
 		public static List<GameObject> SceneObjects(string name) { return scene.FindAll(g => g.name == name); }
-		public static int SceneObjectsNamed(string name) { return SceneObjects(name).Count; }
 
 		internal static List<MonoBehaviour> Behaviours()
 		{
