@@ -167,7 +167,7 @@ public class MenuTests : SceneTest
 		Assert.Equal("menuScene", Application.loadedLevelName);
 		Assert.False(PlayerPrefsX.GetBool("advancedControls", true));
 		Assert.True(PlayerPrefsX.GetBool("relativeControls", false));
-		Assert.Equal(0.1f, PlayerPrefs.GetFloat("controlSensitivity"), 3);
+		Assert.Equal(0.1f, PlayerPrefs.GetFloat("controlSensitivity", 0), 3);
 
 		// Escape saves too, and the next visit starts from what was saved.
 		Engine.Step(Frame);

@@ -24,17 +24,10 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 	}
 
-	public class GUITexture : Behaviour
-	{
-		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-	}
-
-	public class GUILayer : Behaviour { }
+	public class GUITexture : Behaviour { }
 
 	public class ParticleEmitter : Component
 	{
@@ -68,7 +61,6 @@ namespace UnityEngine
 		public bool loop;
 		public float volume = 1;
 		public float pitch = 1;
-		public bool playOnAwake = true;
 		bool playing;
 		float startedAt;
 
@@ -105,7 +97,7 @@ namespace UnityEngine
 			}
 		}
 
-		float TanHalf { get { return Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2); } }
+		float TanHalf { get { return (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
 		float Aspect { get { return (float)Screen.width / Screen.height; } }
 
 		/// <summary>0..1 across the view from the bottom left; z is the distance along the view.</summary>
@@ -129,7 +121,6 @@ namespace UnityEngine
 		public static bool quitRequested { get; private set; }
 		/// <summary>The last address asked for; nothing is opened or fetched.</summary>
 		public static string openedURL { get; private set; }
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		internal static void Reset() { loadedLevelName = null; quitRequested = false; openedURL = null; }
 		public static void LoadLevel(string name) { loadedLevelName = name; }
@@ -137,28 +128,22 @@ namespace UnityEngine
 		public static void OpenURL(string url) { openedURL = url; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
-
 	/// <summary>An in-memory store of ints and floats by key.</summary>
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> store = new Dictionary<string, object>();
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { object v; return store.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+		public static int GetInt(string key) { object v; return store.TryGetValue(key, out v) && v is int ? (int)v : 0; }
 		public static void SetInt(string key, int value) { store[key] = value; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { object v; return store.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static void SetFloat(string key, float value) { store[key] = value; }
 		public static bool HasKey(string key) { return store.ContainsKey(key); }
 		public static void DeleteAll() { store.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine(message); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 }

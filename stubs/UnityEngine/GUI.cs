@@ -5,25 +5,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class GUIContent
-	{
-		public string text;
-		public Texture image;
-		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
-	}
+	public class GUIStyle { }
 
-	public class GUIStyle
-	{
-		public int fontSize;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) fontSize = other.fontSize; }
-	}
-
-	public class GUISkin : Object
-	{
-		public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle();
-	}
+	public class GUISkin : Object { }
 
 	/// <summary>One thing drawn in a frame: a texture or a text, where, and in what colour.</summary>
 	public struct GUIDrawn
@@ -39,7 +23,6 @@ namespace UnityEngine
 		public static GUISkin skin;
 		public static Color color = Color.white;
 		public static Color backgroundColor = Color.white;
-		public static Color contentColor = Color.white;
 		public static int depth;
 		/// <summary>What DrawTexture and Label drew in this frame.</summary>
 		public static readonly List<GUIDrawn> drawn = new List<GUIDrawn>();
@@ -47,7 +30,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			skin = new GUISkin();
-			color = backgroundColor = contentColor = Color.white;
+			color = backgroundColor = Color.white;
 			depth = 0;
 			drawn.Clear();
 		}
@@ -62,19 +45,14 @@ namespace UnityEngine
 			drawn.Add(new GUIDrawn { texture = image, rect = position, color = color });
 		}
 		public static void Label(Rect position, string text) { drawn.Add(new GUIDrawn { text = text, rect = position, color = color }); }
-		public static void Label(Rect position, string text, GUIStyle style) { Label(position, text); }
 
 		/// <summary>True on the frame the mouse button goes down inside the rect.</summary>
 		public static bool Button(Rect position, Texture image) { return Clicked(position); }
 		public static bool Button(Rect position, string text) { return Clicked(position); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(position); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(position); }
 		/// <summary>True while the mouse button is held inside the rect.</summary>
 		public static bool RepeatButton(Rect position, Texture image) { return HeldIn(position); }
-		public static bool RepeatButton(Rect position, string text) { return HeldIn(position); }
 		/// <summary>Flips the value on a click inside the rect.</summary>
 		public static bool Toggle(Rect position, bool value, string text) { return Clicked(position) ? !value : value; }
-		public static bool Toggle(Rect position, bool value, Texture image) { return Clicked(position) ? !value : value; }
 
 		/// <summary>The value under a mouse held inside the rect, from left to right.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)

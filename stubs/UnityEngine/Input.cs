@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Escape = 27, Space = 32,
+		None = 0, Escape = 27,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
 	}
@@ -18,7 +18,6 @@ namespace UnityEngine
 		/// <summary>From the bottom left of the screen.</summary>
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public class Gyroscope
@@ -39,7 +38,6 @@ namespace UnityEngine
 		/// <summary>From the bottom left of the screen.</summary>
 		public static Vector3 mousePosition;
 		public static Touch[] touches { get { return touchList; } }
-		public static int touchCount { get { return touchList.Length; } }
 
 		static Input() { Reset(); }
 
@@ -65,14 +63,11 @@ namespace UnityEngine
 				case "down": return held.Contains(KeyCode.DownArrow);
 				case "left": return held.Contains(KeyCode.LeftArrow);
 				case "right": return held.Contains(KeyCode.RightArrow);
-				case "escape": return held.Contains(KeyCode.Escape);
 			}
 			return false;
 		}
 		/// <summary>True only on the frame the key went down.</summary>
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		/// <summary>"Fire1" is the left mouse button, true on the frame it went down.</summary>
 		public static bool GetButtonDown(string buttonName) { return buttonName == "Fire1" && mouseDown; }
 
@@ -110,7 +105,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class SystemInfo

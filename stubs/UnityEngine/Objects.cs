@@ -31,10 +31,6 @@ namespace UnityEngine
 			Engine.ScheduleDestroy(obj, Time.time + t);
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Instantiate(original, ObjectOf(original).transform.position, ObjectOf(original).transform.rotation);
-		}
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = ObjectOf(original);
@@ -68,7 +64,6 @@ namespace UnityEngine
 			Transform st = source.transform, ct = copy.transform;
 			ct.localPosition = st.localPosition;
 			ct.localRotation = st.localRotation;
-			ct.localScale = st.localScale;
 			foreach (Component c in source.components)
 			{
 				if (c is Transform) continue;
@@ -128,7 +123,6 @@ namespace UnityEngine
 		public int layer;
 
 		/// <summary>A new object in the scene, with a Transform.</summary>
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool addToScene)
 		{
@@ -170,12 +164,6 @@ namespace UnityEngine
 		{
 			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
 			return null;
-		}
-		public T[] GetComponents<T>() where T : Component
-		{
-			var list = new List<T>();
-			foreach (Component c in components) if (c is T && !c.destroyed) list.Add((T)c);
-			return list.ToArray();
 		}
 
 		/// <summary>The first live scene object of that name.</summary>
@@ -275,7 +263,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		[NonCloned] internal bool started;
-		public void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -287,14 +274,13 @@ namespace UnityEngine
 
 	public enum Space { World, Self }
 
-	/// <summary>Position and rotation, local to the parent; scale is held but not applied.</summary>
-	public class Transform : Component, System.Collections.IEnumerable
+	/// <summary>Position and rotation, local to the parent.</summary>
+	public class Transform : Component
 	{
 		[NonCloned] internal Transform parentTransform;
 		[NonCloned] internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 
 		public Vector3 position
 		{
@@ -309,8 +295,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		/// <summary>Setting it keeps the world pose.</summary>
 		public Transform parent
@@ -331,7 +315,6 @@ namespace UnityEngine
 			parentTransform = value;
 			if (value != null) value.children.Add(this);
 		}
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		/// <summary>A direct child of that name.</summary>
@@ -340,8 +323,6 @@ namespace UnityEngine
 			foreach (Transform c in children) if (c.name == name && !c.destroyed) return c;
 			return null;
 		}
-		public Transform Find(string name) { return FindChild(name); }
-		public System.Collections.IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }

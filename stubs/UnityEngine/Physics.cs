@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return rigidbody; } }
 
 		internal virtual bool Raycast(Ray ray, out float distance) { distance = 0; return false; }
 		/// <summary>The point of this collider nearest to p.</summary>
@@ -27,7 +26,7 @@ namespace UnityEngine
 			float disc = b * b - c;
 			distance = 0;
 			if (disc < 0) return false;
-			float sq = Mathf.Sqrt(disc);
+			float sq = (float)Math.Sqrt(disc);
 			distance = -b - sq >= 0 ? -b - sq : -b + sq;
 			return distance >= 0;
 		}
@@ -40,7 +39,7 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 size = Vector3.one;
+		public Vector3 size = new Vector3(1, 1, 1);
 		internal override bool Raycast(Ray ray, out float distance)
 		{
 			Vector3 o = transform.InverseTransformPoint(ray.origin), d = transform.InverseTransformDirection(ray.direction);
@@ -71,7 +70,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1;
 	}
 
 	public struct RaycastHit
@@ -80,7 +78,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.rigidbody; } }
 	}
 
 	public class Collision
@@ -88,8 +85,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.rigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public struct LayerMask
@@ -133,8 +128,6 @@ namespace UnityEngine
 		}
 
 		public static bool Raycast(Ray ray) { RaycastHit hit; return Raycast(ray.origin, ray.direction, out hit); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo); }
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit hit; return Raycast(origin, direction, out hit); }
 		/// <summary>The nearest hit of enabled colliders, not on the "Ignore Raycast" layer.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
 		{
@@ -172,8 +165,9 @@ namespace UnityEngine
 		/// <summary>Separating axes of two oriented boxes.</summary>
 		static bool BoxesOverlap(BoxCollider a, BoxCollider b)
 		{
-			Vector3[] ax = { a.transform.right, a.transform.up, a.transform.forward };
-			Vector3[] bx = { b.transform.right, b.transform.up, b.transform.forward };
+			Quaternion ra0 = a.transform.rotation, rb0 = b.transform.rotation;
+			Vector3[] ax = { ra0 * Vector3.right, ra0 * Vector3.up, ra0 * Vector3.forward };
+			Vector3[] bx = { rb0 * Vector3.right, rb0 * Vector3.up, rb0 * Vector3.forward };
 			var axes = new List<Vector3>(ax);
 			axes.AddRange(bx);
 			foreach (Vector3 u in ax) foreach (Vector3 v in bx) axes.Add(Vector3.Cross(u, v));
@@ -224,13 +218,11 @@ namespace UnityEngine
 				}
 				else
 				{
-					Tell(p.Key.gameObject, "OnCollisionEnter", new Collision { collider = p.Value, relativeVelocity = Velocity(p.Value) - Velocity(p.Key) });
-					Tell(p.Value.gameObject, "OnCollisionEnter", new Collision { collider = p.Key, relativeVelocity = Velocity(p.Key) - Velocity(p.Value) });
+					Tell(p.Key.gameObject, "OnCollisionEnter", new Collision { collider = p.Value });
+					Tell(p.Value.gameObject, "OnCollisionEnter", new Collision { collider = p.Key });
 				}
 			}
 		}
-
-		static Vector3 Velocity(Collider c) { return c.rigidbody == null ? Vector3.zero : c.rigidbody.velocity; }
 
 		static void Tell(GameObject g, string message, object arg)
 		{
