@@ -233,6 +233,9 @@ public class MenuTests : SceneTest
 	{
 		Open<MainMenu>();
 		Click(20, 20);
+		Assert.Null(Application.loadedLevelName);
+		Assert.False(Application.quitRequested);
+		// Open starts a fresh scene, so each menu's click is checked before the next.
 		Open<CampaignLevelSelect>();
 		Click(W - 10, H - 5);
 		Assert.Null(Application.loadedLevelName);
