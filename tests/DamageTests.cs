@@ -95,7 +95,7 @@ public class DamageTests : SceneTest
 		Assert.Equal(1, Count("explosion(Clone)"));
 
 		// The Skyraider smokes on a hit short of its quota.
-		Engine.NewScene();
+		FreshScene();
 		GameObject skyraider = PlayerAircraft("a1skyraider", MainCamera());
 		var smoke = Obj("smoke", Vector3.zero, skyraider).AddComponent<ParticleEmitter>();
 		smoke.enabled = smoke.emit = false;
@@ -107,7 +107,7 @@ public class DamageTests : SceneTest
 		// The AA variants: smoke below smokeLevel, fire below fireLevel, ExplodeAircraft at zero.
 		foreach (var type in new[] { typeof(AircraftDamageA10AA), typeof(AircraftDamageSkyRaiderAA) })
 		{
-			Engine.NewScene();
+			FreshScene();
 			MissionMessages camera = MainCamera();
 			GameObject plane = PlayerAircraft("a10e", camera);
 			var damage = plane.AddComponent(type);
@@ -351,7 +351,7 @@ public class DamageTests : SceneTest
 		Assert.Equal(before, Count("flak(Clone)"));
 
 		// Aimed bullets: one per cooldown while in range, looking at the target.
-		Engine.NewScene();
+		FreshScene();
 		var plane = Obj("a10e", new Vector3(0, 100, 100));
 		var aa = Obj("aaGun", Vector3.zero).AddComponent<aaBulletSource>();
 		aa.target = plane;
@@ -368,7 +368,7 @@ public class DamageTests : SceneTest
 		Assert.Equal(3, Count("bullet(Clone)"));
 
 		// Artillery: a barrage around its object every intensity seconds, ChangeIntensity divides it.
-		Engine.NewScene();
+		FreshScene();
 		var barrage = Obj("barrage", new Vector3(10, 5, 10)).AddComponent<ArtilleryTarget>();
 		barrage.roundDetonationBlast = Prefab("shell");
 		barrage.intensity = 1;
@@ -383,7 +383,7 @@ public class DamageTests : SceneTest
 		Assert.InRange(Count("shell(Clone)"), 6, 8);
 
 		// A blast parented to its object, its emission dropping after 5 s.
-		Engine.NewScene();
+		FreshScene();
 		GameObject blast = Prefab("blastFx");
 		blast.AddComponent<ParticleEmitter>();
 		var regular = Obj("battery", new Vector3(1, 2, 3)).AddComponent<RegularArtilleryBlast>();
@@ -403,7 +403,7 @@ public class DamageTests : SceneTest
 	{
 		foreach (float stop in new[] { 0f, -1f })
 		{
-			Engine.NewScene();
+			FreshScene();
 			var barrage = Obj("barrage", Vector3.zero).AddComponent<ArtilleryTarget>();
 			barrage.roundDetonationBlast = Prefab("shell");
 			barrage.intensity = 1;

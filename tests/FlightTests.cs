@@ -21,7 +21,7 @@ public class FlightTests : SceneTest
 	/// <summary>The player's aircraft as a scene holds it, at height 200, the device held level.</summary>
 	static MonoBehaviour Fly(Type type)
 	{
-		Engine.NewScene();
+		FreshScene();
 		var a10 = new GameObject("a10e");
 		a10.AddComponent<AudioSource>();
 		var control = (MonoBehaviour)a10.AddComponent(type);

@@ -8,7 +8,14 @@ using Xunit;
 
 public abstract class SceneTest
 {
-	protected SceneTest() { Engine.NewScene(); }
+	protected SceneTest() { FreshScene(); }
+
+	/// <summary>A new scene with an empty PlayerPrefs store, which a new scene alone keeps.</summary>
+	protected static void FreshScene()
+	{
+		Engine.NewScene();
+		PlayerPrefs.DeleteAll();
+	}
 
 	protected const float Frame = 0.02f;
 

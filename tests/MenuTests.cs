@@ -11,7 +11,7 @@ public class MenuTests : SceneTest
 	/// <summary>A fresh scene with the menu started, its textures blank placeholders.</summary>
 	static T Open<T>() where T : Component
 	{
-		Engine.NewScene();
+		FreshScene();
 		T menu = WithTextures(Attach<T>());
 		Engine.Step(Frame);
 		return menu;
@@ -178,6 +178,39 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
+	public void AClickGoesToTheFirstSettingsControlDrawnUnderIt()
+	{
+		Open<ControlSettingsScreen>();
+		// Where the two toggles overlap, Relative Tilt is drawn first and takes the click.
+		Click(W / 2, H * 0.46f);
+		// Where the slider lies over Back, the slider is drawn first: it moves, nothing is left.
+		Rect slider = SettingsControl(0.65f, 0.5f, 0.5f), back = SettingsControl(0.75f, 0.5f, 0.3f);
+		Click(slider.x, (back.y + slider.yMax) / 2);
+		Assert.Null(Application.loadedLevelName);
+		Click(back);
+		Assert.True(PlayerPrefsX.GetBool("advancedControls", false));
+		Assert.True(PlayerPrefsX.GetBool("relativeControls", false));
+		Assert.Equal(0.1f, PlayerPrefs.GetFloat("controlSensitivity", 0), 3);
+	}
+
+	[Fact]
+	public void SavedSettingsReachTheFlightControlsOfTheNextScene()
+	{
+		Open<ControlSettingsScreen>();
+		Click(W / 2, H * 0.25f);
+		Press(KeyCode.Escape);
+		// Simple controls, as saved, hold the pitch within 20 degrees.
+		Engine.NewScene();
+		var plane = new GameObject("a10e");
+		plane.AddComponent<AudioSource>();
+		plane.AddComponent<aircraftControlOpenSeaWithThrottle>();
+		Engine.Step(Frame);
+		plane.transform.eulerAngles = new Vector3(40, 0, 0);
+		Engine.Step(Frame);
+		Assert.Equal(20, plane.transform.eulerAngles.x, 1);
+	}
+
+	[Fact]
 	public void SettingsLeftByNeitherBackNorEscapeStayUnsaved()
 	{
 		PlayerPrefsX.SetBool("advancedControls", true);
@@ -251,7 +284,7 @@ public class MenuTests : SceneTest
 		Engine.Step(Frame);
 		Assert.Equal("menuScene", Application.loadedLevelName);
 
-		Engine.NewScene();
+		FreshScene();
 		var summary = WithTextures(Attach<OneOffControlsSummary>());
 		summary.timeToDisplay = 3;
 		Engine.Run(3f);
@@ -261,7 +294,7 @@ public class MenuTests : SceneTest
 		Engine.Step(Frame);
 		Assert.Equal("menuScene", Application.loadedLevelName);
 
-		Engine.NewScene();
+		FreshScene();
 		Attach<GoToMainMenuAfterXSeconds>().delay = 1.5f;
 		Engine.Run(1.5f);
 		Assert.Null(Application.loadedLevelName);
@@ -282,7 +315,7 @@ public class MenuTests : SceneTest
 		Engine.Run(3f);
 		Assert.Equal(0f, GUI.drawn.Single().color.a);
 
-		Engine.NewScene();
+		FreshScene();
 		var wall = WithTextures(Attach<Wallpaper>());
 		Engine.Step(Frame);
 		Assert.Equal(wall.background, GUI.drawn.Single().texture);

@@ -40,7 +40,7 @@ public class MissionTests : SceneTest
 
 	static Mission Build(Type type, int level, int targetCount = 2, float firstFrames = 0.02f)
 	{
-		Engine.NewScene();
+		FreshScene();
 		var m = new Mission { type = type, level = level };
 		m.scene = CameraObject("SceneCamera");
 		m.pass = CameraObject("PassCamera");

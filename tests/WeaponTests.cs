@@ -218,6 +218,28 @@ public class WeaponTests : SceneTest
 		Assert.Equal(48, bomb.transform.position.y, 3);
 	}
 
+	[Fact]
+	public void BombPressWithNoBombLeftLeavesTheGameRunning()
+	{
+		CameraAndTarget();
+		A10Cockpit(Aircraft("a10e"), 2f);
+		Engine.Run(1.1f);
+		var console = System.Console.Out;
+		var log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		try
+		{
+			Click(A10Button(1));
+			Engine.Run(0.5f);
+		}
+		finally { System.Console.SetOut(console); }
+		// A10Gui reads what Find returned: the error is logged once, and the click is not taken again.
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "^System.NullReferenceException", System.Text.RegularExpressions.RegexOptions.Multiline));
+		Click(A10Button(-1));
+		Engine.Run(2f);
+		Assert.Equal(20, Count("avengerRound(Clone)"));
+	}
+
 	static SkyRaiderGUI SkyraiderCockpit(GameObject plane)
 	{
 		var gui = Obj("cockpit", Vector3.zero).AddComponent<SkyRaiderGUI>();
@@ -357,7 +379,7 @@ public class WeaponTests : SceneTest
 	{
 		foreach (var type in new[] { typeof(trackTowardsTarget), typeof(SAMTtrackTowardsTarget), typeof(alternativeTrackTowardsTarget) })
 		{
-			Engine.NewScene();
+			FreshScene();
 			// The target lies ahead of the aircraft, which flies along its local -z.
 			GameObject target = CameraAndTarget();
 			target.transform.position = new Vector3(0, 0, -150);
@@ -389,7 +411,7 @@ public class WeaponTests : SceneTest
 		}
 
 		// The SAM's missile, handed its target as a GameObject, closes from the launch.
-		Engine.NewScene();
+		FreshScene();
 		GameObject aircraft = Obj("a10e", new Vector3(0, 100, 200));
 		var sam = Obj("sam", Vector3.zero, Obj("launcher", Vector3.zero)).AddComponent<SAMTrackTowardsTarget>();
 		var body = sam.gameObject.AddComponent<Rigidbody>();

@@ -10,7 +10,8 @@ namespace UnityEngine
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 
-		/// <summary>Starts a fresh scene: no objects, time at zero, no input, empty prefs.</summary>
+		/// <summary>Starts a fresh scene: no objects, time at zero, no input. PlayerPrefs outlive it,
+		/// as they outlive a level load; a host that wants them empty calls PlayerPrefs.DeleteAll.</summary>
 		public static void NewScene()
 		{
 			scene.Clear();
@@ -21,7 +22,6 @@ namespace UnityEngine
 			Screen.height = 720;
 			Screen.sleepTimeout = 0;
 			SystemInfo.supportsGyroscope = false;
-			PlayerPrefs.DeleteAll();
 			Application.Reset();
 			AudioListener.volume = 1;
 			GUI.Reset();

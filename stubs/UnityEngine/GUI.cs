@@ -34,11 +34,20 @@ namespace UnityEngine
 			depth = 0;
 			drawn.Clear();
 		}
-		internal static void BeginFrame() { drawn.Clear(); }
+		internal static void BeginFrame() { drawn.Clear(); mouseTaken = false; }
+
+		/// <summary>As in the engine, one click or hold goes to one control: the first drawn in the
+		/// frame whose rect holds the mouse takes it, and the controls drawn after it do not see it.</summary>
+		static bool mouseTaken;
+		static bool Take(Rect r)
+		{
+			if (mouseTaken || !(Input.MouseWentDown || Input.MouseHeld) || !r.Contains(Mouse)) return false;
+			return mouseTaken = true;
+		}
 
 		static Vector2 Mouse { get { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); } }
-		static bool Clicked(Rect r) { return Input.MouseWentDown && r.Contains(Mouse); }
-		static bool HeldIn(Rect r) { return Input.MouseHeld && r.Contains(Mouse); }
+		static bool Clicked(Rect r) { return Take(r) && Input.MouseWentDown; }
+		static bool HeldIn(Rect r) { return Take(r) && Input.MouseHeld; }
 
 		public static void DrawTexture(Rect position, Texture image)
 		{

@@ -210,12 +210,14 @@ namespace UnityEngine
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		/// <summary>Calls an engine message (Start, Update, ...) on one behaviour, if it has it.</summary>
+		/// <summary>Calls an engine message (Start, Update, ...) on one behaviour, if it has it. As in
+		/// the engine, an exception it throws is written to the console and the frame goes on.</summary>
 		internal static void Call(MonoBehaviour b, string methodName, object arg)
 		{
 			MethodInfo m = Find(b.GetType(), methodName);
 			if (m == null) return;
-			m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg });
+			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
+			catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
 		}
 
 		static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
@@ -287,10 +289,11 @@ namespace UnityEngine
 			get { return parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition); }
 			set { localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
 		}
+		/// <summary>What is set is normalised, as the engine does.</summary>
 		public Quaternion rotation
 		{
 			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
-			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+			set { localRotation = Quaternion.Normalize(parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
@@ -330,7 +333,7 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
 		{
 			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) localRotation = localRotation * q;
+			if (relativeTo == Space.Self) localRotation = Quaternion.Normalize(localRotation * q);
 			else rotation = q * rotation;
 		}
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
