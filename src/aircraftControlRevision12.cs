@@ -217,9 +217,6 @@ public class aircraftControlRevision12 : MonoBehaviour
 			{
 				eulerAngles.z -= 360f;
 			}
-			// Blends toward the raw Euler difference with weight deltaTime / smooth, about 0.033
-			// at 60 frames per second.
-			eulerAngles = Vector3.Lerp(eulerAngles, Input.gyro.attitude.eulerAngles - initialSensorValue.eulerAngles, Time.deltaTime / smooth);
 			// Gyro yaw is dropped, so only pitch and roll steer.
 			eulerAngles.y = 0f;
 			eulerAngles.z *= -1f;

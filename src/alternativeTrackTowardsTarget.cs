@@ -85,8 +85,8 @@ public class alternativeTrackTowardsTarget : MonoBehaviour
 			if(currentSpeed < maxSpeed)
 				currentSpeed = currentSpeed + rocketAcceleration*Time.deltaTime;
 			
-			// Flies along local +z with no steering toward target.
-			gameObject.transform.Translate(0, 0, currentSpeed * Time.deltaTime);
+			// Flies along local -z, its launch heading, with no steering toward target.
+			gameObject.transform.Translate(0, 0, -currentSpeed * Time.deltaTime);
 	
 		}
 		

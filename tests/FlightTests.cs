@@ -198,6 +198,47 @@ public class FlightTests : SceneTest
 		}
 	}
 
+	static float Signed(float angle) { return angle > 180 ? angle - 360 : angle; }
+
+	[Fact]
+	public void ASmallTiltEachWayTurnsAircraftControlALittleEachWay()
+	{
+		var turns = new System.Collections.Generic.List<Vector3>();
+		foreach (int sign in new[] { 1, -1 })
+		{
+			Transform t = Fly(typeof(AircraftControlRevision12.AircraftControl)).transform;
+			Engine.Run(4.1f);
+			// Held as at calibration, nothing turns.
+			Engine.Run(0.5f);
+			Assert.True(Turned(t) < 1e-3f);
+			Input.acceleration = Level + sign * new Vector3(0.06f, 0.06f, -0.06f);
+			Engine.Run(0.5f);
+			turns.Add(new Vector3(Signed(t.eulerAngles.x), 0, Signed(t.eulerAngles.z)));
+		}
+		foreach (Vector3 turn in turns) Assert.InRange(Math.Abs(turn.x) + Math.Abs(turn.z), 0.5f, 15f);
+		Assert.True(turns[0].x * turns[1].x < 0 && turns[0].z * turns[1].z < 0);
+	}
+
+	[Fact]
+	public void GyroTiltedEachWayPitchesEachWay()
+	{
+		foreach (Type type in Gyro)
+		{
+			var pitch = new System.Collections.Generic.List<float>();
+			foreach (float tilt in new[] { 10f, -10f })
+			{
+				Transform t = Fly(type).transform;
+				SystemInfo.supportsGyroscope = true;
+				PlayerPrefsX.SetBool("gyroControls", true);
+				Engine.Run(4.1f);
+				Input.gyro.attitude = Quaternion.Euler(tilt, 0, 0);
+				Engine.Run(2f);
+				pitch.Add(Signed(t.eulerAngles.x));
+			}
+			Assert.True(pitch[0] > 1 && pitch[1] < -1, type.Name);
+		}
+	}
+
 	[Fact]
 	public void SidewaysTiltRollsTheThrottleNewAircraft()
 	{

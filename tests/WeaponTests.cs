@@ -48,10 +48,10 @@ public class WeaponTests : SceneTest
 		return bomb;
 	}
 
-	static GameObject Maverick(GameObject parent)
+	static GameObject Maverick(GameObject parent, System.Type guidance = null)
 	{
 		var missile = Obj("maverick", new Vector3(2, 48, 0), parent);
-		missile.AddComponent<trackTowardsTarget>();
+		missile.AddComponent(guidance ?? typeof(trackTowardsTarget));
 		missile.AddComponent<SphereCollider>().enabled = false;
 		missile.AddComponent<Rigidbody>().isKinematic = true;
 		missile.AddComponent<AudioSource>().clip = new AudioClip();
@@ -152,6 +152,28 @@ public class WeaponTests : SceneTest
 		Press(KeyCode.Escape);
 		Click(QuitButton);
 		Assert.Equal("menuScene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void StraightFlyingMaverickFromTheCockpitFliesOnAlongItsMinusZ()
+	{
+		CameraAndTarget();
+		GameObject plane = Aircraft("a10e");
+		plane.transform.rotation = Quaternion.Euler(0, 180, 0);
+		A10Cockpit(plane, 2f);
+		GameObject maverick = Maverick(plane, typeof(alternativeTrackTowardsTarget));
+		Reticle();
+		Engine.Run(1.1f);
+		Click(A10Button(0));
+		Click(Screen.width / 2, Screen.height / 2);
+		Click(A10Button(0));
+		Assert.Equal("maverickFired", maverick.name);
+		// Launched at 1.1 s, its fuse burns out at 3 s; then launch and motor both push along -z.
+		Engine.Run(2.5f);
+		Assert.True(maverick.collider.enabled);
+		Vector3 before = maverick.transform.position;
+		Engine.Run(1f);
+		Assert.True(Vector3.Dot(maverick.transform.position - before, -maverick.transform.forward) > 50);
 	}
 
 	[Fact]

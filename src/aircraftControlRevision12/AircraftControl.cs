@@ -115,12 +115,22 @@ namespace AircraftControlRevision12
                     // fps.
                     curAc = UnityEngine.Vector3.Lerp(curAc, UnityEngine.Input.acceleration - zeroAc, UnityEngine.Time.deltaTime / smooth);
                     UnityEngine.Quaternion quat = default;
-                    // Turns the offset between the rest vector and the smoothed reading into a
-                    // rotation. Its x and z Euler angles drive pitch and roll.
-                    quat = UnityEngine.Quaternion.FromToRotation(zeroAc, curAc);
+                    // Turns the rest vector and the smoothed reading (the rest vector plus the
+                    // eased offset) into the rotation between them. Its x and z Euler angles,
+                    // folded to -180..180 as in the gyro branch, drive pitch and roll.
+                    quat = UnityEngine.Quaternion.FromToRotation(zeroAc, zeroAc + curAc);
+                    UnityEngine.Vector3 tilt = quat.eulerAngles;
+                    if (!(tilt.x <= 180))
+                        {
+                            tilt.x = tilt.x - 360;
+                        }
+                    if (!(tilt.z <= 180))
+                        {
+                            tilt.z = tilt.z - 360;
+                        }
                     if (controlsEnabled)
                         {
-                            this.gameObject.transform.Rotate(new UnityEngine.Vector3(quat.eulerAngles.x * maneuveurability * UnityEngine.Time.deltaTime, 0, quat.eulerAngles.z * maneuveurability * UnityEngine.Time.deltaTime));
+                            this.gameObject.transform.Rotate(new UnityEngine.Vector3(tilt.x * maneuveurability * UnityEngine.Time.deltaTime, 0, tilt.z * maneuveurability * UnityEngine.Time.deltaTime));
                         }
                 }
             else
@@ -144,10 +154,6 @@ namespace AircraftControlRevision12
                         {
                             differenceEuler.z = differenceEuler.z - 360;
                         }
-                    // Eases toward the raw Euler difference. t = deltaTime / smooth is about 0.033
-                    // at 60 fps with smooth 0.5, and Lerp clamps t at 1 on frames longer than
-                    // smooth.
-                    differenceEuler = UnityEngine.Vector3.Lerp(differenceEuler, UnityEngine.Input.gyro.attitude.eulerAngles - initialSensorValue.eulerAngles, UnityEngine.Time.deltaTime / smooth);
                     // Device yaw is ignored and the roll sign is reversed before it reaches the
                     // aircraft.
                     differenceEuler.y = 0;
