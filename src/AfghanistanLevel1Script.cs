@@ -134,12 +134,13 @@ public class AfghanistanLevel1Script : MonoBehaviour
 		{
 			GameObject.Find("missionComplete").guiTexture.enabled = true;
 		}
-		// Failure overrides completion, so progress is not saved.
+		// Failure overrides completion, so progress is not saved and no medal follows.
 		if (missionFailed)
 		{
 			GameObject.Find("missionFailed").guiTexture.enabled = true;
 			GameObject.Find("missionComplete").guiTexture.enabled = false;
 			missionComplete = false;
+			showMedal = false;
 		}
 		if (missionEndTime > 0)
 		{
@@ -162,8 +163,8 @@ public class AfghanistanLevel1Script : MonoBehaviour
 	public virtual void endGameSuccess()
 	{
 		// Only the first call records the end time, so calls on later frames do not push the
-		// deadline back.
-		if (!missionComplete)
+		// deadline back; after a failure the failure's end time stands.
+		if (!missionComplete && !missionFailed)
 			missionEndTime = (int)Time.time;
 		missionComplete = true;
 		if (!PlayerPrefsX.GetBool("Level1Complete",false))

@@ -130,12 +130,13 @@ public class AfghanistanLevel6Script : MonoBehaviour
 			GameObject.Find("missionComplete").guiTexture.enabled = true;
 		}
 		// Failure wins over completion: the complete texture is hidden and the flag is cleared, so
-		// no progress is saved.
+		// no progress is saved, and no medal follows.
 		if (this.missionFailed)
 		{
 			GameObject.Find("missionFailed").guiTexture.enabled = true;
 			GameObject.Find("missionComplete").guiTexture.enabled = false;
 			this.missionComplete = false;
+			this.showMedal = false;
 		}
 		// Waits more than 6 s after the stamped end. For example, an end at Time.time 12.7 stamps
 		// 12, and the scene loads once Time.time passes 18.
@@ -159,11 +160,11 @@ public class AfghanistanLevel6Script : MonoBehaviour
 
 	/// <summary>
 	/// Can be called every frame while all targets are gone. Only the first call stamps the end
-	/// time, so the 6 s delay is not pushed back.
+	/// time, so the 6 s delay is not pushed back; after a failure the failure's end time stands.
 	/// </summary>
 	public virtual void endGameSuccess()
 	{
-		if (!this.missionComplete)
+		if (!this.missionComplete && !this.missionFailed)
 		{
 			this.missionEndTime = (int)Time.time;
 		}

@@ -116,12 +116,13 @@ public class AntarcticaScript : MonoBehaviour
 		{
 			GameObject.Find("missionComplete").guiTexture.enabled = true;
 		}
-		// Failure clears completion, so nothing is saved.
+		// Failure clears completion, so nothing is saved and no medal follows.
 		if (this.missionFailed)
 		{
 			GameObject.Find("missionFailed").guiTexture.enabled = true;
 			GameObject.Find("missionComplete").guiTexture.enabled = false;
 			this.missionComplete = false;
+			this.showMedal = false;
 		}
 		// Loads the next scene more than 6 s after the whole-second end stamp.
 		if (this.missionEndTime > 0 && !(Time.time - (float)this.missionEndTime <= 6f))
@@ -142,12 +143,12 @@ public class AntarcticaScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the first call stamps the end time. The medal is shown only if Level5Complete was not
-	/// already saved.
+	/// Only the first call stamps the end time, and none after a failure. The medal is shown only
+	/// if Level5Complete was not already saved.
 	/// </summary>
 	public virtual void endGameSuccess()
 	{
-		if (!this.missionComplete)
+		if (!this.missionComplete && !this.missionFailed)
 		{
 			this.missionEndTime = (int)Time.time;
 		}

@@ -166,13 +166,14 @@ public class IraqLevel3Script : MonoBehaviour
 		{
 			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = true;
 		}
-		// This runs after the success check, so a failure in the same frame overrides completion
-		// and the level is not saved as complete.
+		// This runs after the success check, so a failure in the same frame overrides completion:
+		// the level is not saved as complete and no medal follows.
 		if (missionFailed)
 		{
 			((Behaviour)(GameObject.Find("missionFailed")).guiTexture).enabled = true;
 			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = false;
 			missionComplete = false;
+			showMedal = false;
 			Debug.Log("breakPointReached3");
 		}
 		// Zero means no end has been recorded. For example, an end at 10.7 s stores 10, and the
@@ -198,8 +199,8 @@ public class IraqLevel3Script : MonoBehaviour
 	public virtual void endGameSuccess()
 	{
 		// This is called every frame once all targets are gone, so only the first end time is
-		// kept.
-		if (!missionComplete)
+		// kept; after a failure the failure's end time stands.
+		if (!missionComplete && !missionFailed)
 		{
 			missionEndTime = (int)Time.time;
 		}

@@ -116,12 +116,14 @@ public class Korea1951Script : MonoBehaviour
 		{
 			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = true;
 		}
-		// This runs after the success check, so failure wins within the same frame.
+		// This runs after the success check, so failure wins within the same frame: nothing is
+		// saved and no medal follows.
 		if (missionFailed)
 		{
 			((Behaviour)(GameObject.Find("missionFailed")).guiTexture).enabled = true;
 			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = false;
 			missionComplete = false;
+			showMedal = false;
 		}
 		// An end at 10.7 s stores 10, and the scene changes once Time.time passes 16. Completion
 		// is saved only at that point.
@@ -148,7 +150,7 @@ public class Korea1951Script : MonoBehaviour
 
 	public virtual void endGameSuccess()
 	{
-		if (!missionComplete)
+		if (!missionComplete && !missionFailed)
 		{
 			missionEndTime = (int)Time.time;
 		}

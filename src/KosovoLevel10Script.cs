@@ -122,12 +122,14 @@ public class KosovoLevel10Script : MonoBehaviour
             GameObject.Find("missionComplete").guiTexture.enabled = true;
         }
 
-        // Failure overrides success. The complete banner is hidden and completion is never saved.
+        // Failure overrides success. The complete banner is hidden, completion is never saved and no
+        // medal follows.
         if (this.missionFailed)
         {
             GameObject.Find("missionFailed").guiTexture.enabled = true;
             GameObject.Find("missionComplete").guiTexture.enabled = false;
             this.missionComplete = false;
+            this.showMedal = false;
         }
 
         // Leaves more than 6 s after the whole-second end time. For example, a mission ended at
@@ -154,9 +156,10 @@ public class KosovoLevel10Script : MonoBehaviour
 
     public virtual void endGameSuccess()
     {
-        if (!this.missionComplete)
+        if (!this.missionComplete && !this.missionFailed)
         {
-            // Runs every frame after the last kill, so only the first call sets the end time.
+            // Runs every frame after the last kill, so only the first call sets the end time;
+            // after a failure the failure's end time stands.
             this.missionEndTime = (int)Time.time;
         }
 

@@ -95,7 +95,8 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
         checkIntroCameras();
         int existingObjectsOnScene = 0;
         // Counts destroyed entries, and when all are gone the mission succeeds. An empty array
-        // never triggers success. Later calls to endGameSuccess keep the first end time.
+        // never triggers success. Later calls to endGameSuccess keep the first end time, or a
+        // failure's.
         for (int i = 0; i < deployedTargets.Length; i++)
         {
             if ((UnityEngine.Object)deployedTargets[i] == (UnityEngine.Object)null)
@@ -112,12 +113,13 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
             ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("missionComplete").guiTexture).enabled = true;
         }
         // Failure wins over success: the complete texture is hidden and missionComplete is
-        // cleared, so Level2Complete is not saved.
+        // cleared, so Level2Complete is not saved, and no medal follows.
         if (missionFailed)
         {
             ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("missionFailed").guiTexture).enabled = true;
             ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("missionComplete").guiTexture).enabled = false;
             missionComplete = false;
+            showMedal = false;
         }
         // End times are whole seconds. Ending at 12.7 s stores 12, so the scene changes once
         // Time.time passes 18.
@@ -139,7 +141,7 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
     }
     public virtual void endGameSuccess()
     {
-        if (!missionComplete)
+        if (!missionComplete && !missionFailed)
         {
             missionEndTime = (int)UnityEngine.Time.time;
         }

@@ -78,11 +78,12 @@ public class SerbiaLevel9Script : MonoBehaviour {
 		if(missionComplete)
 			GameObject.Find("missionComplete").guiTexture.enabled=true;
 		// Failure overrides success: the complete banner is hidden and the flag is cleared, so
-		// Level9Complete is not saved.
+		// Level9Complete is not saved, and no medal follows.
 		if(missionFailed) {
 			GameObject.Find("missionFailed").guiTexture.enabled=true;
 			GameObject.Find("missionComplete").guiTexture.enabled=false;
 			missionComplete=false;
+			showMedal=false;
 		}
 		// About six seconds after the first end event, the level leaves. missionEndTime is whole
 		// seconds, and an end at time zero would never trigger.

@@ -102,12 +102,13 @@ public class VietnamLevel4Script : MonoBehaviour {
             GameObject.Find("missionComplete").guiTexture.enabled = true;
         }
         // Failure overrides success. It hides the success texture and clears the flag, so
-        // completion is not saved below.
+        // completion is not saved below, and no medal follows.
         if(missionFailed)
         {
             GameObject.Find("missionFailed").guiTexture.enabled = true;
             GameObject.Find("missionComplete").guiTexture.enabled = false;
             missionComplete = false;
+            showMedal = false;
         }
         // missionEndTime is truncated to whole seconds, so the wait is 5 to 6 seconds. For
         // example, ending at 10.8 s stores 10, and the scene loads once Time.time passes 16.
@@ -125,9 +126,9 @@ public class VietnamLevel4Script : MonoBehaviour {
 
     public void endGameSuccess()
     {
-        // Only the first call starts the clock. Update calls this every frame once all targets are
-        // gone, and that must not push the scene change back.
-        if (missionComplete == false)
+        // Only the first call starts the clock, and none after a failure. Update calls this every
+        // frame once all targets are gone, and that must not push the scene change back.
+        if (missionComplete == false && missionFailed == false)
             missionEndTime = (int)Time.time;
 
         missionComplete = true;

@@ -149,18 +149,33 @@ public class MissionTests : SceneTest
 	}
 
 	[Fact]
-	public void AFailureInTheFrameOfTheLastKillWins()
+	public void AFailureInOrAfterTheFrameOfTheLastKillWinsAndLeavesForTheMenu()
 	{
-		foreach (var (type, level) in Scripts.Where(s => s.type != typeof(SerbiaLevel9Script)))
+		foreach (var (type, level) in Scripts)
 		{
-			Mission m = Build(type, level);
-			RunTo(5.3f);
-			Win(m);
-			m.main.SendMessage("endGameKilledFriendly");
-			Engine.Run(10f);
-			Assert.True(m.failed.enabled);
-			Assert.False(m.complete.enabled);
-			Assert.False(PlayerPrefs.HasKey(m.Saved), type.Name);
+			// A friendly kill in the frame of the win, or a crash 2 s after it (complete banner on).
+			foreach (float after in new[] { 0f, 2f })
+			{
+				Mission m = Build(type, level);
+				RunTo(5.3f);
+				Win(m);
+				if (after == 0) m.main.SendMessage("endGameKilledFriendly");
+				else
+				{
+					RunTo(5.3f + after);
+					Assert.True(m.complete.enabled, type.Name);
+					m.main.SendMessage("endGameCrashed", true);
+				}
+				// The level leaves about six seconds after the failure's whole second.
+				float failedAt = (int)Time.time;
+				RunTo(failedAt + 5.9f);
+				Assert.True(m.failed.enabled);
+				Assert.False(m.complete.enabled);
+				Assert.Null(Application.loadedLevelName);
+				RunTo(failedAt + 6.1f);
+				Assert.Equal("missionsMenu", Application.loadedLevelName);
+				Assert.False(PlayerPrefs.HasKey(m.Saved), type.Name);
+			}
 		}
 	}
 
