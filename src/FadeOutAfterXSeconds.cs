@@ -26,8 +26,8 @@ public class FadeOutAfterXSeconds : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		// Time.time counts from application start, not from scene load.
-		if (!(Time.time <= fadeDelay))
+		// The delay counts from scene load.
+		if (!(Time.timeSinceLevelLoad <= fadeDelay))
 		{
 			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 			alpha = Mathf.Clamp01(alpha);

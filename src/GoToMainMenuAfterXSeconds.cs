@@ -12,8 +12,8 @@ public class GoToMainMenuAfterXSeconds : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Time.time counts from application start, so the delay is not per scene.
-		if (!(Time.time <= delay))
+		// The delay counts from the load of this scene.
+		if (!(Time.timeSinceLevelLoad <= delay))
 		{
 			Application.LoadLevel("menuScene");
 		}

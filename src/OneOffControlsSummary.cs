@@ -19,6 +19,7 @@ public class OneOffControlsSummary : UnityEngine.MonoBehaviour
     public virtual void OnGUI()
     {
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), background);
+        previouslyShown = true;
         // This is saved on every OnGUI call, which can run several times per frame.
         PlayerPrefsX.SetBool("controlsPreviouslyShown", previouslyShown);
     }

@@ -10,10 +10,10 @@ public abstract class SceneTest
 {
 	protected SceneTest() { FreshScene(); }
 
-	/// <summary>A new scene with an empty PlayerPrefs store, which a new scene alone keeps.</summary>
+	/// <summary>A new application with an empty PlayerPrefs store, which a new scene alone keeps.</summary>
 	protected static void FreshScene()
 	{
-		Engine.NewScene();
+		Engine.StartApplication();
 		PlayerPrefs.DeleteAll();
 	}
 

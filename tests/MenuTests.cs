@@ -290,11 +290,13 @@ public class MenuTests : SceneTest
 		Engine.Run(3f);
 		Assert.Null(Application.loadedLevelName);
 		Assert.Contains(summary.background, GUI.drawn.Select(d => d.texture));
-		Assert.True(PlayerPrefs.HasKey("controlsPreviouslyShown"));
+		Assert.True(PlayerPrefsX.GetBool("controlsPreviouslyShown", false));
 		Engine.Step(Frame);
 		Assert.Equal("menuScene", Application.loadedLevelName);
 
-		FreshScene();
+		// Its delay counts from its own scene's load, here 2 s into the application.
+		Engine.Run(2f);
+		Engine.NewScene();
 		Attach<GoToMainMenuAfterXSeconds>().delay = 1.5f;
 		Engine.Run(1.5f);
 		Assert.Null(Application.loadedLevelName);

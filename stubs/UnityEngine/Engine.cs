@@ -10,13 +10,25 @@ namespace UnityEngine
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 
-		/// <summary>Starts a fresh scene: no objects, time at zero, no input. PlayerPrefs outlive it,
-		/// as they outlive a level load; a host that wants them empty calls PlayerPrefs.DeleteAll.</summary>
-		public static void NewScene()
+		/// <summary>Starts the application anew: game time at zero and a fresh scene, with no
+		/// OnDestroy for the objects left from before. PlayerPrefs outlive it, as on a device.</summary>
+		public static void StartApplication()
 		{
 			scene.Clear();
-			pendingDestroys.Clear();
 			Time.Reset();
+			NewScene();
+		}
+
+		/// <summary>Starts a fresh scene, as a level load does: the objects of the scene before are
+		/// destroyed, with OnDestroy; no input; timeSinceLevelLoad at zero, while Time.time and
+		/// timeScale go on. PlayerPrefs outlive it; a host that wants them empty calls
+		/// PlayerPrefs.DeleteAll.</summary>
+		public static void NewScene()
+		{
+			foreach (GameObject go in scene.ToArray()) DestroyNow(go);
+			scene.Clear();
+			pendingDestroys.Clear();
+			Time.NewLevel();
 			Input.Reset();
 			Screen.width = 1280;
 			Screen.height = 720;
@@ -109,8 +121,8 @@ namespace UnityEngine
 			{
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 				foreach (Component c in go.components.ToArray()) DestroyNow(c);
-				go.destroyed = true;
 				go.transform.SetParentLocal(null);
+				go.destroyed = true;
 				scene.Remove(go);
 				return;
 			}
@@ -137,6 +149,7 @@ namespace UnityEngine
 			frameCount = 0;
 			timeScale = 1;
 		}
+		internal static void NewLevel() { timeSinceLevelLoad = 0; }
 		internal static void Advance(float frameLength)
 		{
 			deltaTime = frameLength * timeScale;

@@ -132,7 +132,15 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public Transform transform { get { return (Transform)components[0]; } }
+		/// <summary>As in the engine, a destroyed object's transform can no longer be read.</summary>
+		public Transform transform
+		{
+			get
+			{
+				if (destroyed) throw new MissingReferenceException("The GameObject " + name + " has been destroyed but is still being accessed.");
+				return (Transform)components[0];
+			}
+		}
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -352,5 +360,11 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p) { return Quaternion.Inverse(rotation) * (p - position); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+	}
+
+	/// <summary>Thrown when a destroyed object is still used, as the engine does.</summary>
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 }
