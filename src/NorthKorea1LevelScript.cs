@@ -44,7 +44,7 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
     /// <summary>
     /// With the defaults of 2 and 4, the pass camera shows up to 2 s, the scene camera between 2
     /// and 4 s, and the main camera after that. The listener on "a10e" is on during the pass and
-    /// main views.
+    /// main views, and off during the scene view.
     /// </summary>
     public virtual void checkIntroCameras()
     {
@@ -69,6 +69,7 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
                     ((UnityEngine.AudioListener)((UnityEngine.AudioListener)passCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
                     mainCam.transform.camera.enabled = false;
                     ((UnityEngine.AudioListener)((UnityEngine.AudioListener)mainCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)UnityEngine.GameObject.Find("a10e").GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
                 }
                 else
                 {

@@ -99,9 +99,9 @@ public class SerbiaLevel9Script : MonoBehaviour {
 	}
 	
 	public virtual void endGameSuccess() {
-		// Only the first end event sets the timer, so repeated calls do not delay leaving the
-		// level.
-		if(!missionComplete)
+		// Only the first end event sets the timer, so repeated calls, or a call after a failure,
+		// do not delay leaving the level.
+		if(!missionComplete && !missionFailed)
 			missionEndTime=(int)Time.time;
 	
 		missionComplete=true;

@@ -60,10 +60,12 @@ public class SpawnRouteReceive : MonoBehaviour {
 
     void OnDestroy()
     {
-        // Any other destruction, e.g. being shot, sends endGameFailedEvent to the main camera.
-        if (earMarkedForDestroy == false)
+        // Any other destruction, e.g. being shot, sends endGameFailedEvent to the main camera,
+        // if one is left; a level load may have torn it down first.
+        GameObject cam = GameObject.Find("Main Camera");
+        if (earMarkedForDestroy == false && cam != null)
         {
-            GameObject.Find("Main Camera").SendMessage("endGameFailedEvent");
+            cam.SendMessage("endGameFailedEvent");
         }
     }
 }

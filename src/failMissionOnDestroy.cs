@@ -17,9 +17,10 @@ public class failMissionOnDestroy : MonoBehaviour {
 	
 	public void OnDestroy()
 	{
-		// Runs on every destroy, including scene unload, and needs an object named "Main Camera"
-		// or it throws.
-		GameObject.Find("Main Camera").SendMessage("endGameFailedEvent");		//if this game object is destroyed, inform the camera that the player failed the mission.
+		// Runs on every destroy, including scene unload, when the "Main Camera" may already be gone.
+		GameObject cam = GameObject.Find("Main Camera");
+		if (cam != null)
+			cam.SendMessage("endGameFailedEvent");		//if this game object is destroyed, inform the camera that the player failed the mission.
 	}
 	
 }

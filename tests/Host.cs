@@ -50,6 +50,18 @@ public abstract class SceneTest
 
 	protected static int Count(string name) { return Engine.SceneObjects(name).Count; }
 
+	/// <summary>What the console got while an action ran; the stand-in writes a script's exceptions
+	/// there.</summary>
+	protected static string Logged(Action run)
+	{
+		var console = Console.Out;
+		var log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		try { run(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	protected static T Attach<T>(string objectName = "host") where T : Component
 	{
 		return new GameObject(objectName).AddComponent<T>();

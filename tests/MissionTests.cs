@@ -356,5 +356,12 @@ public class MissionTests : SceneTest
 		Engine.Step(0.02f);
 		Engine.Step(0.02f);
 		Assert.True(m.failed.enabled);
+
+		// A level load tears down the camera before a vehicle and a friendly still alive.
+		Build(typeof(SerbiaLevel9Script), 9);
+		Obj("truck", Vector3.zero).AddComponent<SpawnRouteReceive>();
+		Obj("friendly", Vector3.zero).AddComponent<failMissionOnDestroy>();
+		Engine.Step(0.02f);
+		Assert.DoesNotContain("Exception", Logged(Engine.NewScene));
 	}
 }
