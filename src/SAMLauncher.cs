@@ -28,7 +28,9 @@ public class SAMLauncher : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		scanTarget();
+		// A destroyed target is not scanned, so checkForA10 still hides the warnings.
+		if(searchForTarget!=null)
+			scanTarget();
 		checkForA10();
 	}
 	public virtual void checkForA10() {
@@ -100,8 +102,8 @@ public class SAMLauncher : MonoBehaviour {
 	
 	public virtual bool LineOfSight(Transform target) {
      	RaycastHit hit;
-     	// Does the ray intersect any objects
-     	if(Physics.Linecast(transform.position+new Vector3(0,2,0), target.position, out hit))  {
+     	// Does the ray intersect any objects on the layers of layerMask
+     	if(Physics.Linecast(transform.position+new Vector3(0,2,0), target.position, out hit, layerMask))  {
 			return false;
 		}
 		return true;

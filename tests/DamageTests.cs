@@ -232,12 +232,16 @@ public class DamageTests : SceneTest
 		Assert.Equal(0, Count("blast(Clone)"));
 	}
 
-	/// <summary>A SAM site at the origin hunting a10e, 200 ahead and 100 up, with its warnings.</summary>
+	/// <summary>A SAM site at the origin hunting a10e, 200 ahead and 100 up, with its warnings; its
+	/// sight line skips the aircraft's own collider by its layer.</summary>
 	static SAMLauncher SamSite(out GameObject a10)
 	{
 		a10 = Obj("a10e", new Vector3(0, 100, 200));
 		a10.tag = "Player";
+		a10.AddComponent<BoxCollider>().size = new Vector3(4, 2, 6);
+		a10.layer = LayerMask.NameToLayer("Player");
 		var site = Obj("samSite", Vector3.zero).AddComponent<SAMLauncher>();
+		site.layerMask = ~(1 << a10.layer);
 		site.searchForTarget = a10;
 		site.launcherPos = Obj("launchRail", new Vector3(0, 3, 0), site.gameObject);
 		site.scanTimeSeconds = 2;
@@ -289,6 +293,15 @@ public class DamageTests : SceneTest
 		Engine.Step(Frame);
 		Assert.False(site.radarLockTexture.enabled);
 		Assert.False(site.samLaunchedTexture.enabled);
+
+		// The player shot down while the lock warning shows.
+		a10.tag = "Player";
+		Engine.Step(Frame);
+		Assert.True(site.radarLockTexture.enabled);
+		Object.Destroy(a10);
+		Engine.Step(Frame);
+		Assert.DoesNotContain("Exception", Logged(() => Engine.Step(Frame)));
+		Assert.False(site.radarLockTexture.enabled);
 	}
 
 	[Fact]

@@ -131,14 +131,22 @@ namespace UnityEngine
 		/// <summary>The nearest hit of enabled colliders, not on the "Ignore Raycast" layer.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
 		{
-			return Cast(new Ray(origin, direction), float.PositiveInfinity, out hitInfo);
+			return Cast(new Ray(origin, direction), float.PositiveInfinity, DefaultRaycastLayers, out hitInfo);
 		}
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
 		{
-			return Cast(new Ray(start, end - start), Vector3.Distance(start, end), out hitInfo);
+			return Linecast(start, end, out hitInfo, DefaultRaycastLayers);
+		}
+		/// <summary>Tests only the colliders on the layers whose bits the mask holds.</summary>
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
+		{
+			return Cast(new Ray(start, end - start), Vector3.Distance(start, end), layerMask, out hitInfo);
 		}
 
-		static bool Cast(Ray ray, float maxDistance, out RaycastHit hitInfo)
+		/// <summary>Every layer but "Ignore Raycast".</summary>
+		const int DefaultRaycastLayers = ~(1 << 2);
+
+		static bool Cast(Ray ray, float maxDistance, int layerMask, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			float best = maxDistance;
@@ -146,7 +154,7 @@ namespace UnityEngine
 			foreach (Collider c in Colliders())
 			{
 				float d;
-				if (c.gameObject.layer == 2 || !c.Raycast(ray, out d) || d > best) continue;
+				if ((layerMask & (1 << c.gameObject.layer)) == 0 || !c.Raycast(ray, out d) || d > best) continue;
 				best = d;
 				found = true;
 				hitInfo = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = c };
