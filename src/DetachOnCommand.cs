@@ -5,9 +5,9 @@ using UnityEngine;
 public class DetachOnCommand : MonoBehaviour
 {
 	/// <summary>
-	/// Whole-second time of the drop. 0 means the object has not been dropped yet.
+	/// Time of the drop. 0 means the object has not been dropped yet.
 	/// </summary>
-	private int launchTime;
+	private float launchTime;
 	/// <summary>
 	/// Seconds after the drop before the collider is enabled. The default of 1000 keeps it off for
 	/// a long time.
@@ -48,6 +48,6 @@ public class DetachOnCommand : MonoBehaviour
 		this.gameObject.transform.rigidbody.isKinematic = false;
 		this.gameObject.transform.rigidbody.velocity = this.gameObject.transform.TransformDirection(velocity);
 		this.gameObject.transform.rigidbody.useGravity = true;
-		this.launchTime = (int)Time.time;
+		this.launchTime = Time.time;
 	}
 }

@@ -35,8 +35,8 @@ public class SAMTrackTowardsTarget : MonoBehaviour {
 		
 	   increaseSpeed();
        // The look direction points away from the target because the missile moves along its
-       // negative local z.
-       var desiredRotation=Quaternion.LookRotation(transform.position-target.transform.position);
+       // negative local z. With its target gone it flies straight on.
+       var desiredRotation=target!=null ? Quaternion.LookRotation(transform.position-target.transform.position) : transform.rotation;
        int z=0;
        var tempAngles=desiredRotation.eulerAngles;
        tempAngles.z=z;

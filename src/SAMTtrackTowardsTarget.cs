@@ -10,7 +10,7 @@ public class SAMTtrackTowardsTarget : MonoBehaviour {
     
     public int maxSpeed=120;
     
-    private int launchTime;
+    private float launchTime;
     private bool rocketStarted;
     private int fuseDelay=1;
     private float currentSpeed;
@@ -31,8 +31,11 @@ public class SAMTtrackTowardsTarget : MonoBehaviour {
 	public float diveHeight;
 	public float diveDistance;
     
+    /// <summary>
+    /// Leaves fired as it is: a launcher may fire the missile in the frame it clones it, before
+    /// Start runs.
+    /// </summary>
     public virtual void Start () {
-    	fired=false;
     	targetSelected=false;
     	rocketStarted=false;
     	cam=Camera.main;
@@ -43,8 +46,7 @@ public class SAMTtrackTowardsTarget : MonoBehaviour {
 	public virtual void Update () {
 		
 		bool targetIsOnScreen= true;
-		// Nothing below runs until fuseDelay whole seconds after fire; launchTime is truncated to
-		// an int, so the real wait can be under one second.
+		// Nothing below runs until fuseDelay seconds after fire.
 		if (fired && Time.time>launchTime+fuseDelay) {
 		    // On ignition speed jumps straight up to launchSpeed, then grows by rocketAcceleration
 		    // per second up to maxSpeed.
@@ -69,17 +71,17 @@ public class SAMTtrackTowardsTarget : MonoBehaviour {
 			currentSpeed+=rocketAcceleration*Time.deltaTime;
 		}
 		
-		Quaternion tempo;
+		Quaternion tempo=transform.rotation;
 		// Beyond diveDistance the missile aims diveHeight above the target (subtracting a negative
-		// y), then dives straight in once close.
-		if(Vector3.Distance(gameObject.transform.position,target.position)>diveDistance) {
+		// y), then dives straight in once close. With no target it flies straight on.
+		if(target!=null && Vector3.Distance(gameObject.transform.position,target.position)>diveDistance) {
 				tempo=Quaternion.LookRotation(transform.position-(target.position-new Vector3(0,-diveHeight,0)));
 				int z=0;
 				var tempor=tempo.eulerAngles;
 				tempor.z=z;
 				tempo.eulerAngles=tempor;
 				transform.rotation=tempo;
-		} else {
+		} else if(target!=null) {
 				tempo=Quaternion.LookRotation(transform.position-target.position);
 				int z=0;
 				var tempor=tempo.eulerAngles;
@@ -126,7 +128,7 @@ public class SAMTtrackTowardsTarget : MonoBehaviour {
 		transform.rigidbody.isKinematic=false;
 		transform.rigidbody.velocity=gameObject.transform.TransformDirection(temp);
 		transform.rigidbody.useGravity=true;
-		launchTime=(int)Time.time;
+		launchTime=Time.time;
 	}
 	
 	public virtual bool isFired() {

@@ -14,7 +14,7 @@ public class alternativeTrackTowardsTarget : MonoBehaviour
 	
 	public Transform target;		//target that the missile seeks.
 	public int maxSpeed = 120;			//how fast the missile can go.
-	private int launchTime;
+	private float launchTime;
 	private bool rocketStarted;
 	public int fuseDelay = 2;			//how long the missile will wait until it activates the collider, which allows it to destroy the missile.
 	private float currentSpeed = 0.0f;//current speed of missile.
@@ -51,9 +51,8 @@ public class alternativeTrackTowardsTarget : MonoBehaviour
 	public void Update()
 	{
 		bool trueValue = true;
-		// launchTime is truncated to whole seconds, so the real delay after fire() is between
-		// fuseDelay-1 and fuseDelay seconds; with fuseDelay 2 and a fire at 5.7s the motor starts
-		// after 7s.
+		// The motor starts fuseDelay seconds after fire(); with fuseDelay 2 and a fire at 5.7s it
+		// starts after 7.7s.
 		if(fired && Time.time > (launchTime + fuseDelay))
 		{
 			// Raises the speed to at least launchSpeed once the motor lights; a speed already
@@ -129,7 +128,7 @@ public class alternativeTrackTowardsTarget : MonoBehaviour
 		gameObject.transform.rigidbody.useGravity = true;
 		
 		
-		launchTime = (int)Time.time;
+		launchTime = Time.time;
 		
 	}
 	

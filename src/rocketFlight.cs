@@ -16,7 +16,7 @@ public class rocketFlight : MonoBehaviour
 	/// Starts at 30 whatever rocketSpeed is.
 	/// </summary>
 	private int speed = 30;								//current speed of rocket
-	private int launchTime;
+	private float launchTime;
 	
 	public void Start () {
 		fired = false;
@@ -32,8 +32,7 @@ public class rocketFlight : MonoBehaviour
 			if(speed < rocketSpeed)
 				speed = speed + acceleration;
 	       
-	       		// launchTime is whole seconds while the delay is fractional, so the collider turns
-	       		// on up to one second early.
+	       		// The collider turns on delayAfterLaunch seconds after Fire.
 	       		if(Time.time > (launchTime + delayAfterLaunch))
 			{
 				gameObject.transform.collider.enabled = true;
@@ -53,7 +52,7 @@ public class rocketFlight : MonoBehaviour
 		gameObject.name = "rocketFired";
 		gameObject.transform.parent = null;
 		((AudioSource)gameObject.GetComponent(typeof(AudioSource))).enabled = true;
-		launchTime = (int)Time.time;
+		launchTime = Time.time;
 		
 		// Requires a "Smoke Trail" child with a particle emitter.
 		Transform particleField = transform.FindChild("Smoke Trail");

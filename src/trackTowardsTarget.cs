@@ -10,11 +10,10 @@ public class trackTowardsTarget : MonoBehaviour
 	
 	public Transform target;		//target that the missile seeks.
 	public int maxSpeed = 120;			//how fast the missile can go.
-	private int launchTime;
+	private float launchTime;
 	private bool rocketStarted;
 	/// <summary>
-	/// Private, so the inspector cannot change the one-second fuse; launchTime truncation makes the
-	/// real wait under one second.
+	/// Private, so the inspector cannot change the one-second fuse.
 	/// </summary>
 	private int fuseDelay = 1;			//how long the missile will wait until it activates the collider, which allows it to destroy the missile.
 	private float currentSpeed = 0;//current speed of missile.
@@ -73,11 +72,11 @@ public class trackTowardsTarget : MonoBehaviour
 			
 			if(currentSpeed < maxSpeed)
 				currentSpeed = currentSpeed + rocketAcceleration*Time.deltaTime;
-			Quaternion rotation = default(Quaternion);
+			Quaternion rotation = transform.rotation;
 			
-			// Needs a target; with none assigned this throws once the fuse expires. While farther
-			// than diveDistance it aims at a point diveHeight above the target.
-			if(Vector3.Distance(gameObject.transform.position, target.transform.position) > diveDistance)//only head nose down while far away from target.
+			// With no target, or its marker gone, it flies straight on. While farther than
+			// diveDistance it aims at a point diveHeight above the target.
+			if(target != null && Vector3.Distance(gameObject.transform.position, target.transform.position) > diveDistance)//only head nose down while far away from target.
 			{
 				Vector3 rotationEuler = new Vector3(0, -diveHeight, 0);
 				// LookRotation is built from the missile minus the target, so local +z faces away;
@@ -93,7 +92,7 @@ public class trackTowardsTarget : MonoBehaviour
 				transform.rotation = rotation;
 				
 			}
-			else// target acquired, go directly into a chase.
+			else if(target != null)// target acquired, go directly into a chase.
 			{
 				rotation = Quaternion.LookRotation(transform.position - target.transform.position);
 				int y = 0;
@@ -151,7 +150,7 @@ public class trackTowardsTarget : MonoBehaviour
 		gameObject.transform.rigidbody.useGravity = true;
 		
 		
-		launchTime = (int)Time.time;
+		launchTime = Time.time;
 		
 	}
 	

@@ -432,6 +432,28 @@ public class WeaponTests : SceneTest
 				Assert.True(end < start - 30, type.Name);
 		}
 
+		// Fired with no target, the maverick flies straight on.
+		FreshScene();
+		CameraAndTarget();
+		GameObject unguided = Maverick(Aircraft("a10e"));
+		Engine.Step(Frame);
+		unguided.SendMessage("fire");
+		Engine.Run(1.1f);
+		float z = unguided.transform.position.z;
+		Assert.DoesNotContain("Exception", Logged(() => Engine.Run(1f)));
+		Assert.True(unguided.transform.position.z < z - 45);
+
+		// A launcher clones SAMTtrackTowardsTarget and fires it before the clone's Start has run.
+		FreshScene();
+		GameObject goal = CameraAndTarget();
+		GameObject rail = Obj("rail", new Vector3(0, 48, 0));
+		var clone = (GameObject)Object.Instantiate(Engine.MakePrefab(Maverick(null, typeof(SAMTtrackTowardsTarget))), rail.transform.position, rail.transform.rotation);
+		clone.transform.parent = rail.transform;
+		clone.SendMessage("assignTarget", goal.transform);
+		clone.SendMessage("fire");
+		Engine.Run(1.5f);
+		Assert.True(clone.transform.FindChild("Smoke Trail").particleEmitter.enabled);
+
 		// The SAM's missile, handed its target as a GameObject, closes from the launch.
 		FreshScene();
 		GameObject aircraft = Obj("a10e", new Vector3(0, 100, 200));
@@ -444,6 +466,10 @@ public class WeaponTests : SceneTest
 		Assert.Null(sam.transform.parent);
 		Engine.Run(3f);
 		Assert.True(Vector3.Distance(sam.transform.position, aircraft.transform.position) < 223 - 30);
+		// Its target shot down, it flies on.
+		Object.Destroy(aircraft);
+		Engine.Step(Frame);
+		Assert.DoesNotContain("Exception", Logged(() => Engine.Step(Frame)));
 	}
 
 	[Fact]
