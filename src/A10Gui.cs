@@ -173,8 +173,8 @@ public class A10Gui : MonoBehaviour
 			if(GUI.Button( new Rect( Screen.width * .85f, Screen.height/2, buttonWidth, buttonHeight ), maverickTexture ))
 			{
 				GameObject missileObject = GameObject.Find("maverick");
-				// First press starts scanning. A press with a lock fires. A press while scanning
-				// without a lock does nothing.
+				// First press starts scanning, while a missile is left. A press with a lock fires. A
+				// press while scanning without a lock does nothing.
 				if (scanningForTarget && targetAcquired)
 				{
 					// A parent means the missile is still mounted on the jet.
@@ -186,7 +186,7 @@ public class A10Gui : MonoBehaviour
 						missileObject.name = "maverickFired";
 					}
 				
-				} else if (!scanningForTarget && !targetAcquired)
+				} else if (!scanningForTarget && !targetAcquired && missileObject != null)
 					scanningForTarget = true;	
 
 			}
@@ -197,14 +197,15 @@ public class A10Gui : MonoBehaviour
 			if(GUI.Button( new Rect( Screen.width * .85f, Screen.height/2 - buttonHeight*1.05f, buttonWidth, buttonHeight ), mk82BombTexture ))
 			{
 				GameObject bombObject = GameObject.Find("mk82Bomb");
-				if (bombObject.transform.parent != null)
+				// With every bomb dropped, Find returns null and the press does nothing.
+				if (bombObject != null && bombObject.transform.parent != null)
 				{
 					bombObject.SendMessage ("detachFromParent");
 					// Renaming makes the next Find return a bomb still mounted.
 					bombObject.name = "bombDropped";
 				} else {
 					GameObject bombObject2 = GameObject.Find("mk82Bomb");
-					if (bombObject2.transform.parent != null) 
+					if (bombObject2 != null && bombObject2.transform.parent != null) 
 					{
 					bombObject2.SendMessage ("detachFromParent");
 					}

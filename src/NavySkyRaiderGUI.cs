@@ -161,9 +161,9 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width) - 140), ((UnityEngine.Screen.height / 2) + (0 * buttonSize)), (buttonSize * 1), (buttonSize * 1)), rocketTexture))
             {
                 UnityEngine.GameObject torpedo = UnityEngine.GameObject.Find("torpedo");
-                // An object named "torpedo" must exist. Fire is sent only while it still has a
-                // parent.
-                if (torpedo.transform.parent != null)
+                // Fire is sent only while an object named "torpedo" is left with a parent; a fired
+                // one is renamed.
+                if (torpedo != null && torpedo.transform.parent != null)
                 {
                     torpedo.SendMessage("Fire");
                 }

@@ -130,21 +130,22 @@ public class SkyRaiderGUI : MonoBehaviour {
 		if(GUI.Button(new Rect (Screen.width-140,Screen.height/2,res,res), rocketTexture)) {
 			var AG65DMaverick=GameObject.Find("rocket");
 			// A parent means the missile is still mounted on the plane; once it is fired and
-			// detached, extra presses do nothing.
-			if(AG65DMaverick.transform.parent!=null) {
+			// renamed, Find returns null and extra presses do nothing.
+			if(AG65DMaverick!=null && AG65DMaverick.transform.parent!=null) {
 				AG65DMaverick.SendMessage("Fire");
 			}
 		}
 		GUI.backgroundColor=Color.black;
 		if(GUI.Button(new Rect (Screen.width-140,Screen.height/2-(res+20),res,res), mk82BombTexture)) {
 			var mk82Bomb=GameObject.Find("mk82Bomb");
-			if(mk82Bomb.transform.parent!=null) {
+			// With every bomb dropped, Find returns null and the press does nothing.
+			if(mk82Bomb!=null && mk82Bomb.transform.parent!=null) {
 				// Renaming keeps the next Find from returning a bomb that was already dropped.
 				mk82Bomb.SendMessage("detachFromParent");
 				mk82Bomb.name="bombDropped";
 			} else {
 				var bombDropped=GameObject.Find("mk82Bomb");
-				if(bombDropped.transform.parent!=null)
+				if(bombDropped!=null && bombDropped.transform.parent!=null)
 					bombDropped.SendMessage("detachFromParent");
 			}
    		}

@@ -241,25 +241,36 @@ public class WeaponTests : SceneTest
 	}
 
 	[Fact]
-	public void BombPressWithNoBombLeftLeavesTheGameRunning()
+	public void WeaponPressesWithNothingLeftDoNothing()
 	{
+		// An A-10 with no missile or bomb left: the presses and a tap on the target do nothing, and
+		// the gun still fires.
 		CameraAndTarget();
 		A10Cockpit(Aircraft("a10e"), 2f);
+		Reticle();
 		Engine.Run(1.1f);
-		var console = System.Console.Out;
-		var log = new System.IO.StringWriter();
-		System.Console.SetOut(log);
-		try
+		Assert.DoesNotContain("Exception", Logged(() =>
 		{
 			Click(A10Button(1));
+			Click(A10Button(0));
+			Click(Screen.width / 2, Screen.height / 2);
+			Click(A10Button(0));
 			Engine.Run(0.5f);
-		}
-		finally { System.Console.SetOut(console); }
-		// A10Gui reads what Find returned: the error is logged once, and the click is not taken again.
-		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "^System.NullReferenceException", System.Text.RegularExpressions.RegexOptions.Multiline));
+		}));
 		Click(A10Button(-1));
 		Engine.Run(2f);
 		Assert.Equal(20, Count("avengerRound(Clone)"));
+
+		// A Skyraider with no rocket or bomb left.
+		FreshScene();
+		CameraAndTarget();
+		SkyraiderCockpit(Aircraft("a10e"));
+		Engine.Run(1.1f);
+		Assert.DoesNotContain("Exception", Logged(() =>
+		{
+			Click(SkyraiderButton(0));
+			Click(SkyraiderButton(1));
+		}));
 	}
 
 	static SkyRaiderGUI SkyraiderCockpit(GameObject plane)
@@ -365,6 +376,7 @@ public class WeaponTests : SceneTest
 		Click(SkyraiderButton(0));
 		Assert.Equal("torpedoLaunched", torpedo.name);
 		Assert.Null(torpedo.transform.parent);
+		Assert.DoesNotContain("Exception", Logged(() => Click(SkyraiderButton(0))));
 		Engine.Run(1.5f);
 		Assert.Equal("torpedoArmed", torpedo.name);
 		Assert.Equal(-3, torpedo.transform.position.y, 3);
