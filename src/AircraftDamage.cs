@@ -15,6 +15,7 @@ public class AircraftDamage : MonoBehaviour
 	public GameObject destroyedFireObject;
 	public GameObject flame;
 	private bool objectHit;
+	private bool exploded;
 
 	public virtual void Start()
 	{
@@ -40,8 +41,10 @@ public class AircraftDamage : MonoBehaviour
 
 	public virtual void checkForTerminalDamage()
 	{
-		if (this.damageQuota <= 0)
+		// Only the first hit that reaches zero explodes, though the destroy waits for the frame end.
+		if (this.damageQuota <= 0 && !this.exploded)
 		{
+			this.exploded = true;
 			UnityEngine.Object.Instantiate(this.explosion, this.transform.position, this.transform.rotation);
 			// Destroy is deferred to the end of the frame, so the transform still gives a valid
 			// position for the spawns that follow.

@@ -14,6 +14,7 @@ public class BosniaLevelScript : MonoBehaviour
 	public GameObject destroyedFireObject;
 	private GameObject smokeGen;
 	private bool objectHit;
+	private bool exploded;
 
 	public virtual void Start()
 	{
@@ -37,8 +38,10 @@ public class BosniaLevelScript : MonoBehaviour
 
 	public virtual void checkForTerminalDamage()
 	{
-		if (this.damageQuota <= 0)
+		// Only the first hit that reaches zero explodes, though the destroy waits for the frame end.
+		if (this.damageQuota <= 0 && !this.exploded)
 		{
+			this.exploded = true;
 			UnityEngine.Object.Instantiate(this.explosion, this.transform.position, this.transform.rotation);
 			// Destroy is deferred, so the position is still valid for the spawns after it.
 			UnityEngine.Object.Destroy(this.gameObject);

@@ -12,6 +12,7 @@ public class ExplodeOnExceedingDamage : MonoBehaviour
 	public GameObject destroyedFireObject;
 	private GameObject smokeGen;
 	private bool objectHit;
+	private bool exploded;
 
 	public virtual void Start()
 	{
@@ -38,10 +39,11 @@ public class ExplodeOnExceedingDamage : MonoBehaviour
 
 	public virtual void checkForTerminalDamage()
 	{
-		// Zero counts as destroyed. The player aircraft is not destroyed here, so each later hit
-		// triggers this again.
-		if (damageQuota <= 0)
+		// Zero counts as destroyed. Only the first hit that reaches it explodes; the player
+		// aircraft is destroyed by its own ExplodeAircraft, the others at the end of the frame.
+		if (damageQuota <= 0 && !exploded)
 		{
+			exploded = true;
 			if ((explosion != null))
 			{
 				UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);

@@ -12,6 +12,7 @@ public class ExplodeOnExceedingDamageDirectHits : MonoBehaviour
 	public GameObject destroyedFireObject;
 	private GameObject smokeGen;
 	private bool objectHit;
+	private bool exploded;
 
 	public virtual void Start()
 	{
@@ -41,8 +42,11 @@ public class ExplodeOnExceedingDamageDirectHits : MonoBehaviour
 	public virtual void checkForTerminalDamage()
 	{
 		// Unlike ExplodeOnExceedingDamage, the owner is always destroyed here, whatever its name.
-		if (directHitDamageQuota <= 0)
+		// Only the first hit that reaches zero explodes; later hits in the same frame find the
+		// object still there until its deferred destroy.
+		if (directHitDamageQuota <= 0 && !exploded)
 		{
+			exploded = true;
 			if ((explosion != null))
 			{
 				UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);

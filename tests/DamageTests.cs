@@ -53,11 +53,15 @@ public class DamageTests : SceneTest
 		// The bridge takes its hits through a part that passes them to its parent.
 		var span = Obj("span", targets[2].transform.position, targets[2]).AddComponent<ApplyDamageToParent>();
 		Engine.Step(Frame);
+		// The last hit comes twice in one frame, as from one blast.
 		for (int hit = 1; hit <= 3; hit++)
 		{
-			targets[0].SendMessage("ApplyDamage", 10);
-			targets[1].SendMessage("ApplyDamage", 10);
-			span.SendMessage("ApplyDamage", 10);
+			for (int blast = hit < 3 ? 1 : 2; blast > 0; blast--)
+			{
+				targets[0].SendMessage("ApplyDamage", 10);
+				targets[1].SendMessage("ApplyDamage", 10);
+				span.SendMessage("ApplyDamage", 10);
+			}
 			Engine.Step(Frame);
 			Assert.Equal(hit < 3, targets.All(t => t != null));
 		}
@@ -67,14 +71,18 @@ public class DamageTests : SceneTest
 
 		// Direct hits have their own quota, passed up from a part.
 		var tower = Obj("tower", Vector3.zero);
-		tower.AddComponent<ExplodeOnExceedingDamageDirectHits>().directHitDamageQuota = 20;
+		var direct = tower.AddComponent<ExplodeOnExceedingDamageDirectHits>();
+		direct.directHitDamageQuota = 20;
+		direct.explosion = Prefab("towerBlast");
 		var part = Obj("part", Vector3.zero, tower).AddComponent<PassDirectHitDamageToParent>();
 		part.SendMessage("ApplyDirectHitDamage", 10);
 		Engine.Step(Frame);
 		Assert.True(tower != null);
 		part.SendMessage("ApplyDirectHitDamage", 10);
+		part.SendMessage("ApplyDirectHitDamage", 10);
 		Engine.Step(Frame);
 		Assert.True(tower == null);
+		Assert.Equal(1, Count("towerBlast(Clone)"));
 	}
 
 	[Fact]
