@@ -28,17 +28,17 @@ public class AASource : MonoBehaviour
 	{
 		
 		distanceToTarget = Vector3.Distance(transform.position, target.transform.position);
-		// A round lands at most once per slot and only while the target is within maxRange.
+		// A round lands at most once per slot and only while the target is within maxRange; a slot
+		// out of range is used up, so a target coming back in range draws no burst.
 		if(Time.time  > nextRoundToLand) 
 		{
+			// intensity is the gap in seconds between rounds, so larger values mean fewer
+			// rounds.
+			nextRoundToLand += intensity;
 			
 			if (distanceToTarget < maxRange)
 			{
 				
-				// intensity is the gap in seconds between rounds, so larger values mean fewer
-				// rounds.
-				nextRoundToLand += intensity;
-			
 				float xError = UnityEngine.Random.Range(-accuracy, accuracy);
 				float zError = UnityEngine.Random.Range(-accuracy, accuracy);
 				float yError = 0;

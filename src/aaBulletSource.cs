@@ -20,6 +20,7 @@ public class aaBulletSource : MonoBehaviour
 	void Start () 
     {
         timeOfLastFiring = Time.time;
+        currentAccuracy = accuracy;
 	}
 	
 	// Update is called once per frame
@@ -35,11 +36,11 @@ public class aaBulletSource : MonoBehaviour
             GameObject missile;
             missile = (GameObject)Instantiate(bulletPrefab, transform.position, gameObject.transform.rotation);
             timeOfLastFiring = Time.time;
-            // Jitter shrinks per shot, e.g. accuracy 8 with modifier 0.5 gives 8, 4, 2. Any frame
-            // that does not fire, including cooldown frames, resets it to accuracy.
+            // Jitter shrinks per shot, e.g. accuracy 8 with modifier 0.5 gives 8, 4, 2. The target
+            // leaving range resets it to accuracy.
             currentAccuracy = currentAccuracy * accuracyImprovementModifier;
         }
-        else
+        else if (Vector3.Distance(transform.position, target.transform.position) >= maxRange)
         {
             currentAccuracy = accuracy;
         }

@@ -370,6 +370,10 @@ public class DamageTests : SceneTest
 		a10.transform.position = new Vector3(0, 100, 1200);
 		Engine.Run(2f);
 		Assert.Equal(before, Count("flak(Clone)"));
+		// Back in range after 2 s out of it: the next round waits for its slot.
+		a10.transform.position = new Vector3(0, 100, 100);
+		Engine.Run(0.2f);
+		Assert.InRange(Count("flak(Clone)") - before, 0, 1);
 
 		// Aimed bullets: one per cooldown while in range, looking at the target.
 		FreshScene();
