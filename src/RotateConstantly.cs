@@ -14,18 +14,14 @@ public class RotateConstantly : MonoBehaviour {
 	/// <summary>
 	/// Each axis is advanced separately and written back before the next is read, so the rates are
 	/// degrees per second applied one after another. Example: rotateY=90 turns a quarter turn per
-	/// second.
+	/// second. x turns about the object's own x axis, since a read-back x angle stays within 90
+	/// degrees of level and would stick there.
 	/// </summary>
 	public virtual void Update () {
-		float tempo=transform.rotation.eulerAngles.x + rotateX*Time.deltaTime;
+		transform.Rotate(rotateX*Time.deltaTime, 0, 0);
+		float tempy=transform.rotation.eulerAngles.y + rotateY*Time.deltaTime;
 		var temp=transform.rotation;
 		var tempor=temp.eulerAngles;
-		tempor.x=tempo;
-		temp.eulerAngles=tempor;
-		transform.rotation=temp;
-		float tempy=transform.rotation.eulerAngles.y + rotateY*Time.deltaTime;
-		temp=transform.rotation;
-		tempor=temp.eulerAngles;
 		tempor.y=tempy;
 		temp.eulerAngles=tempor;
 		transform.rotation=temp;

@@ -24,6 +24,8 @@ public class SceneryTests : SceneTest
 		spin.rateOfRotation = 45;
 		var constant = On<RotateConstantly>(Vector3.zero);
 		constant.rotateY = 90;
+		var tumbler = On<RotateConstantly>(Vector3.zero);
+		tumbler.rotateX = 135;
 		var box = On<chamferbox>(Vector3.zero);
 		box.xRotateSpeed = box.zRotateSpeed = 0;
 		box.yRotateSpeed = 30;
@@ -33,6 +35,8 @@ public class SceneryTests : SceneTest
 		Assert.Equal(new Vector3(10, 0, 0), local.transform.position);
 		Assert.Equal(45, spin.transform.eulerAngles.y, 2);
 		Assert.Equal(90, constant.transform.eulerAngles.y, 2);
+		// Past 90 degrees of pitch it turns on.
+		Assert.Equal(135, Vector3.Angle(Vector3.forward, tumbler.transform.forward), 1);
 		Assert.Equal(30, box.transform.eulerAngles.y, 2);
 	}
 
