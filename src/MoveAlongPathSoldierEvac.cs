@@ -34,19 +34,24 @@ public class MoveAlongPathSoldierEvac : UnityEngine.MonoBehaviour
         extractionInProgress = true;
     }
     /// <summary>
-    /// Any destruction other than reaching the target is reported as failure. An object named "Main
-    /// Camera" must exist.
+    /// Any destruction other than reaching the target is reported as failure, to the "Main Camera"
+    /// if one is left; a level load may have torn it down first.
     /// </summary>
     public virtual void OnDestroy()
     {
+        UnityEngine.GameObject cam = UnityEngine.GameObject.Find("Main Camera");
+        if (cam == null)
+        {
+            return;
+        }
         if (missionSuccess == false)
         {
-            UnityEngine.GameObject.Find("Main Camera").SendMessage("endGameFailedEvent");
+            cam.SendMessage("endGameFailedEvent");
             return;
         }
         else
         {
-            UnityEngine.GameObject.Find("Main Camera").SendMessage("endGameSuccess");
+            cam.SendMessage("endGameSuccess");
             return;
         }
     }

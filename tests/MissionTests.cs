@@ -357,10 +357,11 @@ public class MissionTests : SceneTest
 		Engine.Step(0.02f);
 		Assert.True(m.failed.enabled);
 
-		// A level load tears down the camera before a vehicle and a friendly still alive.
+		// A level load tears down the camera before a vehicle, a friendly and a soldier still alive.
 		Build(typeof(SerbiaLevel9Script), 9);
 		Obj("truck", Vector3.zero).AddComponent<SpawnRouteReceive>();
 		Obj("friendly", Vector3.zero).AddComponent<failMissionOnDestroy>();
+		Obj("soldier1", Vector3.zero).AddComponent<MoveAlongPathSoldierEvac>().target = Obj("paveLow", Vector3.zero);
 		Engine.Step(0.02f);
 		Assert.DoesNotContain("Exception", Logged(Engine.NewScene));
 	}
