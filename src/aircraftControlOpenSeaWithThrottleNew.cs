@@ -46,7 +46,7 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
                 // Readings longer than 1 are cut to unit length.
                 zeroAc.x = -UnityEngine.Input.acceleration.y;
                 zeroAc.z = UnityEngine.Input.acceleration.x;
-                if (!(zeroAc.sqrMagnitude <= 1))
+                if (zeroAc.sqrMagnitude > 1)
                     {
                         zeroAc.Normalize();
                     }
@@ -67,8 +67,8 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
         advancedControls = PlayerPrefsX.GetBool("advancedControls", true);
         absoluteAccelerometer = PlayerPrefsX.GetBool("absoluteAccelerometer", false);
         controlSensitivity = UnityEngine.PlayerPrefs.GetFloat("controlSensitivity", 1f);
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen on during tilt play.
-        UnityEngine.Screen.sleepTimeout = -1;
+        // Keeps the screen on during tilt play.
+        UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
     }
 
     public virtual void Update()
@@ -76,7 +76,7 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
         // Steering and the throttle slider wait controlsEnabledDelayInSeconds after level load.
         // Calibration runs once, when the delay ends, so the neutral pose is whatever the device
         // reads then.
-        if ((UnityEngine.Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds))
+        if (UnityEngine.Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds)
             {
                 controlsEnabled = true;
                 if (!controlsCalibrated)
@@ -91,14 +91,13 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
         float pitch = enginePitchBaseValue - (this.gameObject.transform.localRotation.x * enginePitchChangeMultiplier) + ((speed * 0.7f) / initialSpeed);
         this.gameObject.audio.pitch = pitch;
         float curSpeed;
-        curSpeed = default ;
         // Throttle 0..1 maps to a target speed of initialSpeed to initialSpeed + 20, which is
         // 25..45 by default. The 0.75 set in Start aims at 40.
         float setSpeed = initialSpeed + (throttleValue * 20);
         float diffSpeed = setSpeed - speed;
         // Speed closes half of the remaining gap per second, a lag with a two second time
         // constant, so throttle changes ramp in.
-        speed += (((diffSpeed * 0.5f) * UnityEngine.Time.deltaTime));
+        speed += diffSpeed * 0.5f * UnityEngine.Time.deltaTime;
         curSpeed = speed * UnityEngine.Time.deltaTime;
         UnityEngine.Vector3 cur;
         cur = UnityEngine.Vector3.zero;
@@ -106,19 +105,19 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
         // the calibrated zero is subtracted.
         cur.x = -UnityEngine.Input.acceleration.y;
         cur.z = UnityEngine.Input.acceleration.x;
-        if (!(cur.sqrMagnitude <= 1))
+        if (cur.sqrMagnitude > 1)
             {
                 cur.Normalize();
             }
         cur -= zeroAc;
         if (controlsEnabled)
             {
-                this.gameObject.transform.Rotate(new UnityEngine.Vector3(cur.x * maneuveurability * UnityEngine.Time.deltaTime, (float) 0, cur.z * maneuveurability * UnityEngine.Time.deltaTime));
+                this.gameObject.transform.Rotate(new UnityEngine.Vector3(cur.x * maneuveurability * UnityEngine.Time.deltaTime, 0, cur.z * maneuveurability * UnityEngine.Time.deltaTime));
             }
         float yRotFromBankAngle = determineRotationFromBankAngle(this.gameObject.transform.localEulerAngles.z) * UnityEngine.Time.deltaTime;
         if (advancedControls)
             {
-                this.transform.Rotate((float) 0, yRotFromBankAngle, (float) 0);
+                this.transform.Rotate(0, yRotFromBankAngle, 0);
             }
         else
             {
@@ -127,18 +126,18 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
                 // squared = 1.5625 degrees this frame, times controlSensitivity.
                 if (yRotFromBankAngle > 0)
                     {
-                        this.transform.Rotate((float) 0, controlSensitivity * UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, (float) 2), (float) 0);
+                        this.transform.Rotate(0, controlSensitivity * UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, 2), 0);
                     }
                 else
                     {
                         if (yRotFromBankAngle < 0)
                             {
-                                this.transform.Rotate((float) 0, controlSensitivity * -UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, (float) 2), (float) 0);
+                                this.transform.Rotate(0, controlSensitivity * -UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, 2), 0);
                             }
                     }
             }
         // The aircraft flies along its local negative Z axis.
-        this.transform.Translate((float) 0, (float) 0, -curSpeed);
+        this.transform.Translate(0, 0, -curSpeed);
         // Clamping follows the move, so no frame ends outside the map.
         checkForOutOfBounds();
         // Restarts the looping engine sound if it has stopped.
@@ -148,83 +147,67 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
             }
         if (UnityEngine.Input.GetKey("up") && controlsEnabled)
             {
-                this.gameObject.transform.Rotate(new UnityEngine.Vector3(-0.4f * maneuveurability * UnityEngine.Time.deltaTime, (float) 0, (float) 0));
+                this.gameObject.transform.Rotate(new UnityEngine.Vector3(-0.4f * maneuveurability * UnityEngine.Time.deltaTime, 0, 0));
             }
         if (UnityEngine.Input.GetKey("down") && controlsEnabled)
             {
-                this.gameObject.transform.Rotate(new UnityEngine.Vector3(0.6f * maneuveurability * UnityEngine.Time.deltaTime, (float) 0, (float) 0));
+                this.gameObject.transform.Rotate(new UnityEngine.Vector3(0.6f * maneuveurability * UnityEngine.Time.deltaTime, 0, 0));
             }
         if (UnityEngine.Input.GetKey("left") && controlsEnabled)
             {
-                System.Single rounderAccess = this.gameObject.transform.eulerAngles.z - maneuveurability * UnityEngine.Time.deltaTime;
+                float bank = this.gameObject.transform.eulerAngles.z - maneuveurability * UnityEngine.Time.deltaTime;
                 // eulerAngles returns a copy, so the edited vector must be assigned back to take
                 // effect.
-                UnityEngine.Vector3 variableHolder = this.gameObject.transform.eulerAngles;
-                System.Single rounderWriteAccess;
-                variableHolder.z = rounderWriteAccess = rounderAccess;
-                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                this.gameObject.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                UnityEngine.Vector3 angles = this.gameObject.transform.eulerAngles;
+                angles.z = bank;
+                this.gameObject.transform.eulerAngles = angles;
             }
         if (UnityEngine.Input.GetKey("right") && controlsEnabled)
             {
-                System.Single rounderAccess = this.gameObject.transform.eulerAngles.z + maneuveurability * UnityEngine.Time.deltaTime;
-                UnityEngine.Vector3 variableHolder = this.gameObject.transform.eulerAngles;
-                System.Single rounderWriteAccess;
-                variableHolder.z = rounderWriteAccess = rounderAccess;
-                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                this.gameObject.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                float bank = this.gameObject.transform.eulerAngles.z + maneuveurability * UnityEngine.Time.deltaTime;
+                UnityEngine.Vector3 angles = this.gameObject.transform.eulerAngles;
+                angles.z = bank;
+                this.gameObject.transform.eulerAngles = angles;
             }
         // eulerAngles reads 0..360, so values above 180 are the negative side. This holds pitch
         // within 340..20 and roll within 330..30. It runs after the arrow keys, so key input
         // cannot push past the limits.
         if (!advancedControls)
             {
-                if (!(this.transform.eulerAngles.x <= 20))
+                if (this.transform.eulerAngles.x > 20)
                     {
-                        if (!(this.transform.eulerAngles.x > 180))
+                        if (this.transform.eulerAngles.x <= 180)
                             {
-                                System.Int32 limit = 20;
-                                UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                System.Single limitWrite;
-                                variableHolder.x = limitWrite = limit;
-                                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                angles.x = 20;
+                                this.transform.eulerAngles = angles;
                             }
                     }
-                if (!(this.transform.eulerAngles.x <= 180))
+                if (this.transform.eulerAngles.x > 180)
                     {
-                        if (!(this.transform.eulerAngles.x >= 340))
+                        if (this.transform.eulerAngles.x < 340)
                             {
-                                System.Int32 limit = 340;
-                                UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                System.Single limitWrite;
-                                variableHolder.x = limitWrite = limit;
-                                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                angles.x = 340;
+                                this.transform.eulerAngles = angles;
                             }
                     }
-                if (!(this.transform.eulerAngles.z <= 30))
+                if (this.transform.eulerAngles.z > 30)
                     {
-                        if (!(this.transform.eulerAngles.z > 180))
+                        if (this.transform.eulerAngles.z <= 180)
                             {
-                                System.Int32 limit = 30;
-                                UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                System.Single limitWrite;
-                                variableHolder.z = limitWrite = limit;
-                                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                angles.z = 30;
+                                this.transform.eulerAngles = angles;
                             }
                     }
-                if (!(this.transform.eulerAngles.z <= 180))
+                if (this.transform.eulerAngles.z > 180)
                     {
-                        if (!(this.transform.eulerAngles.z >= 330))
+                        if (this.transform.eulerAngles.z < 330)
                             {
-                                System.Int32 limit = 330;
-                                UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                System.Single limitWrite;
-                                variableHolder.z = limitWrite = limit;
-                                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                angles.z = 330;
+                                this.transform.eulerAngles = angles;
                             }
                     }
             }
@@ -252,50 +235,35 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void checkForOutOfBounds()
     {
-        if (!(this.gameObject.transform.position.z >= zBoundsMin))
+        if (this.gameObject.transform.position.z < zBoundsMin)
             {
-                System.Int32 bound = zBoundsMin;
-                UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                System.Single boundWrite;
-                variableHolder.z = boundWrite = bound;
-                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                UnityEngine.Vector3 position = this.gameObject.transform.position;
+                position.z = zBoundsMin;
+                this.gameObject.transform.position = position;
             }
-        if (!(this.gameObject.transform.position.z <= zBoundsMax))
+        if (this.gameObject.transform.position.z > zBoundsMax)
             {
-                System.Int32 bound = zBoundsMax;
-                UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                System.Single boundWrite;
-                variableHolder.z = boundWrite = bound;
-                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                UnityEngine.Vector3 position = this.gameObject.transform.position;
+                position.z = zBoundsMax;
+                this.gameObject.transform.position = position;
             }
-        if (!(this.gameObject.transform.position.y <= yBoundsMax))
+        if (this.gameObject.transform.position.y > yBoundsMax)
             {
-                System.Int32 bound = yBoundsMax;
-                UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                System.Single boundWrite;
-                variableHolder.y = boundWrite = bound;
-                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                UnityEngine.Vector3 position = this.gameObject.transform.position;
+                position.y = yBoundsMax;
+                this.gameObject.transform.position = position;
             }
-        if (!(this.gameObject.transform.position.x >= xBoundsMin))
+        if (this.gameObject.transform.position.x < xBoundsMin)
             {
-                System.Int32 bound = xBoundsMin;
-                UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                System.Single boundWrite;
-                variableHolder.x = boundWrite = bound;
-                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                UnityEngine.Vector3 position = this.gameObject.transform.position;
+                position.x = xBoundsMin;
+                this.gameObject.transform.position = position;
             }
-        if (!(this.gameObject.transform.position.x <= xBoundsMax))
+        if (this.gameObject.transform.position.x > xBoundsMax)
             {
-                System.Int32 bound = xBoundsMax;
-                UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                System.Single boundWrite;
-                variableHolder.x = boundWrite = bound;
-                UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                UnityEngine.Vector3 position = this.gameObject.transform.position;
+                position.x = xBoundsMax;
+                this.gameObject.transform.position = position;
             }
     }
 
@@ -310,12 +278,12 @@ public class aircraftControlOpenSeaWithThrottleNew : UnityEngine.MonoBehaviour
     public virtual void OnGUI()
     {
         UnityEngine.GUI.skin = guiSkin;
-        if (!(UnityEngine.Time.timeSinceLevelLoad <= controlsEnabledDelayInSeconds))
+        if (UnityEngine.Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds)
             {
                 UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.0225f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * 0.03f, UnityEngine.Screen.height * 0.65f), throttleBackground);
                 // The top of the slider is 1 and the bottom is 0. Until the delay passes the
                 // slider is hidden and throttle keeps 0.75.
-                throttleValue = UnityEngine.GUI.VerticalSlider(new UnityEngine.Rect(UnityEngine.Screen.width * 0.02f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.height * 0.55f), throttleValue, 1f, (float) 0);
+                throttleValue = UnityEngine.GUI.VerticalSlider(new UnityEngine.Rect(UnityEngine.Screen.width * 0.02f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.height * 0.55f), throttleValue, 1f, 0);
             }
     }
 }

@@ -114,21 +114,18 @@ public class aircraftControlRevision2 : MonoBehaviour
 		base.gameObject.audio.clip = engineSound;
 		base.gameObject.audio.volume = 0.4f;
 		base.gameObject.audio.Play();
-		advancedControls = (bool)PlayerPrefsX.GetBool("advancedControls", true);
+		advancedControls = PlayerPrefsX.GetBool("advancedControls", true);
 		controlSensitivity = PlayerPrefs.GetFloat("controlSensitivity", 1f);
-		gyroControlsSelected = (bool)PlayerPrefsX.GetBool("gyroControls", false);
-		// -1 keeps the screen from sleeping while the player only tilts the device.
-		Screen.sleepTimeout = -1;
+		gyroControlsSelected = PlayerPrefsX.GetBool("gyroControls", false);
+		// Keeps the screen from sleeping while the player only tilts the device.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	public virtual void Update()
 	{
 		// Calibration runs on the first frame after the delay, so the device pose at that moment
 		// becomes level flight.
-		if (!(Time.timeSinceLevelLoad > (float)controlsEnabledDelayInSeconds))
-		{
-		}
-		else
+		if (Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds)
 		{
 			controlsEnabled = true;
 			if (!controlsCalibrated)
@@ -140,7 +137,7 @@ public class aircraftControlRevision2 : MonoBehaviour
 		// initialSpeed gives 1.5 - 0 + 0.7 = 2.2.
 		float enginePitch = enginePitchBaseValue - base.gameObject.transform.localRotation.x * enginePitchChangeMultiplier + speed * 0.7f / initialSpeed;
 		base.gameObject.audio.pitch = enginePitch;
-		float distance = default(float);
+		float distance;
 		// With the defaults, throttle 0..1 maps to a target speed of 25..45; 0.75 gives 40.
 		float targetSpeed = initialSpeed + throttleValue * 20f;
 		float speedDifference = targetSpeed - speed;
@@ -153,42 +150,27 @@ public class aircraftControlRevision2 : MonoBehaviour
 		if (!gyroEnabled || !gyroControlsSelected)
 		{
 			curAc = Input.acceleration;
-			quaternion = default(Quaternion);
 			quaternion = Quaternion.FromToRotation(zeroAc, curAc);
-			eulerAngles = default(Vector3);
 			eulerAngles = quaternion.eulerAngles;
 			// Euler angles arrive in 0..360. Folding values above 180 gives signed tilts, so 350
 			// becomes -10.
-			if (!(eulerAngles.x > 180f))
-			{
-			}
-			else
+			if (eulerAngles.x > 180f)
 			{
 				eulerAngles.x -= 360f;
 			}
-			if (!(eulerAngles.y > 180f))
-			{
-			}
-			else
+			if (eulerAngles.y > 180f)
 			{
 				eulerAngles.y -= 360f;
 			}
-			if (!(eulerAngles.z > 180f))
-			{
-			}
-			else
+			if (eulerAngles.z > 180f)
 			{
 				eulerAngles.z -= 360f;
 			}
 			eulerAngles.x *= -1f;
-			eulerAngles.z = eulerAngles.z;
-			if (!controlsEnabled)
-			{
-			}
-			else
+			if (controlsEnabled)
 			{
 				// A 10 degree tilt with maneuveurability 4 rotates 2 degrees per second.
-				base.transform.Rotate(eulerAngles * Time.deltaTime * (float)maneuveurability / 20f);
+				base.transform.Rotate(eulerAngles * Time.deltaTime * maneuveurability / 20f);
 			}
 		}
 		else
@@ -196,24 +178,15 @@ public class aircraftControlRevision2 : MonoBehaviour
 			// This is the rotation from the calibrated attitude to the current one.
 			quaternion = FromToRotation(initialSensorValue, Input.gyro.attitude);
 			eulerAngles = quaternion.eulerAngles;
-			if (!(eulerAngles.x > 180f))
-			{
-			}
-			else
+			if (eulerAngles.x > 180f)
 			{
 				eulerAngles.x -= 360f;
 			}
-			if (!(eulerAngles.y > 180f))
-			{
-			}
-			else
+			if (eulerAngles.y > 180f)
 			{
 				eulerAngles.y -= 360f;
 			}
-			if (!(eulerAngles.z > 180f))
-			{
-			}
-			else
+			if (eulerAngles.z > 180f)
 			{
 				eulerAngles.z -= 360f;
 			}
@@ -223,12 +196,9 @@ public class aircraftControlRevision2 : MonoBehaviour
 			Debug.Log(RuntimeServices.op_Addition("differenceRotation: ", Input.gyro.attitude.ToString()));
 			Debug.Log(RuntimeServices.op_Addition("initialSensorValue: ", initialSensorValue.ToString()));
 			Debug.Log(RuntimeServices.op_Addition("differenceEuler: ", eulerAngles.ToString()));
-			if (!controlsEnabled)
+			if (controlsEnabled)
 			{
-			}
-			else
-			{
-				base.transform.Rotate(eulerAngles * Time.deltaTime * (float)maneuveurability / 20f);
+				base.transform.Rotate(eulerAngles * Time.deltaTime * maneuveurability / 20f);
 			}
 		}
 		// Heading change follows bank as bankCoefficient × sin(bank) degrees per second, so a 30
@@ -238,12 +208,9 @@ public class aircraftControlRevision2 : MonoBehaviour
 		{
 			base.transform.Rotate(0f, yawRate, 0f);
 		}
-		else if (!(yawRate > 0f))
+		else if (yawRate <= 0f)
 		{
-			if (!(yawRate < 0f))
-			{
-			}
-			else
+			if (yawRate < 0f)
 			{
 				// Squaring loses the sign, so each direction restores it separately. A yaw rate of
 				// exactly zero adds no turn.
@@ -257,33 +224,21 @@ public class aircraftControlRevision2 : MonoBehaviour
 			base.transform.Rotate(0f, controlSensitivity * Mathf.Pow(yawRate * simpleControlsYawFactor, 2f), 0f);
 		}
 		// The plane flies along its local negative Z axis.
-		base.transform.Translate(0f, 0f, 0f - distance);
+		base.transform.Translate(0f, 0f, -distance);
 		// Runs after the move so that no frame ends outside the map.
 		checkForOutOfBounds();
 		if (!base.gameObject.audio.isPlaying)
 		{
 			base.gameObject.audio.Play();
 		}
-		if (!Input.GetKey("up"))
-		{
-		}
-		else if (!controlsEnabled)
-		{
-		}
-		else
+		if (Input.GetKey("up") && controlsEnabled)
 		{
 			// Nose-up turns at 0.4 and nose-down at 0.6 times maneuveurability.
-			base.gameObject.transform.Rotate(new Vector3(-0.4f * (float)maneuveurability * Time.deltaTime, 0f, 0f));
+			base.gameObject.transform.Rotate(new Vector3(-0.4f * maneuveurability * Time.deltaTime, 0f, 0f));
 		}
-		if (!Input.GetKey("down"))
+		if (Input.GetKey("down") && controlsEnabled)
 		{
-		}
-		else if (!controlsEnabled)
-		{
-		}
-		else
-		{
-			base.gameObject.transform.Rotate(new Vector3(0.6f * (float)maneuveurability * Time.deltaTime, 0f, 0f));
+			base.gameObject.transform.Rotate(new Vector3(0.6f * maneuveurability * Time.deltaTime, 0f, 0f));
 		}
 		float bankLeft;
 		Vector3 localEulerAngles;
@@ -299,81 +254,48 @@ public class aircraftControlRevision2 : MonoBehaviour
 		Vector3 eulerAngles5;
 		if (Input.GetKey("left") && controlsEnabled)
 		{
-			bankLeft = base.gameObject.transform.eulerAngles.z - (float)maneuveurability * Time.deltaTime;
+			bankLeft = base.gameObject.transform.eulerAngles.z - maneuveurability * Time.deltaTime;
 			localEulerAngles = base.gameObject.transform.eulerAngles;
 			localEulerAngles.z = bankLeft;
 			base.gameObject.transform.eulerAngles = localEulerAngles;
 		}
-		if (!Input.GetKey("right"))
+		if (Input.GetKey("right") && controlsEnabled)
 		{
-		}
-		else if (!controlsEnabled)
-		{
-		}
-		else
-		{
-			bankRight = base.gameObject.transform.eulerAngles.z + (float)maneuveurability * Time.deltaTime;
+			bankRight = base.gameObject.transform.eulerAngles.z + maneuveurability * Time.deltaTime;
 			localEulerAngles2 = base.gameObject.transform.eulerAngles;
 			localEulerAngles2.z = bankRight;
 			base.gameObject.transform.eulerAngles = localEulerAngles2;
 		}
 		// Simple mode clamps pitch to ±20 and bank to ±30 degrees. Angles above 180 count as
 		// negative, so 340 and 330 are the lower limits.
-		if (advancedControls)
+		if (!advancedControls)
 		{
-		}
-		else
-		{
-			if (base.transform.eulerAngles.x <= 20f)
-			{
-			}
-			else if (base.transform.eulerAngles.x > 180f)
-			{
-			}
-			else
+			if (base.transform.eulerAngles.x > 20f && base.transform.eulerAngles.x <= 180f)
 			{
 				pitchLimitLow = 20;
 				eulerAngles2 = base.transform.eulerAngles;
-				eulerAngles2.x = (float)pitchLimitLow;
+				eulerAngles2.x = pitchLimitLow;
 				base.transform.eulerAngles = eulerAngles2;
 			}
-			if (base.transform.eulerAngles.x <= 180f)
-			{
-			}
-			else if (base.transform.eulerAngles.x >= 340f)
-			{
-			}
-			else
+			if (base.transform.eulerAngles.x > 180f && base.transform.eulerAngles.x < 340f)
 			{
 				pitchLimitHigh = 340;
 				eulerAngles3 = base.transform.eulerAngles;
-				eulerAngles3.x = (float)pitchLimitHigh;
+				eulerAngles3.x = pitchLimitHigh;
 				base.transform.eulerAngles = eulerAngles3;
 			}
-			if (base.transform.eulerAngles.z <= 30f)
-			{
-			}
-			else if (base.transform.eulerAngles.z > 180f)
-			{
-			}
-			else
+			if (base.transform.eulerAngles.z > 30f && base.transform.eulerAngles.z <= 180f)
 			{
 				bankLimitLow = 30;
 				eulerAngles4 = base.transform.eulerAngles;
-				eulerAngles4.z = (float)bankLimitLow;
+				eulerAngles4.z = bankLimitLow;
 				base.transform.eulerAngles = eulerAngles4;
 			}
-			if (base.transform.eulerAngles.z <= 180f)
-			{
-			}
-			else if (base.transform.eulerAngles.z >= 330f)
-			{
-			}
-			else
+			if (base.transform.eulerAngles.z > 180f && base.transform.eulerAngles.z < 330f)
 			{
 				bankLimitHigh = 330;
 				eulerAngles5 = base.transform.eulerAngles;
-				eulerAngles5.z = (float)bankLimitHigh;
+				eulerAngles5.z = bankLimitHigh;
 				base.transform.eulerAngles = eulerAngles5;
 			}
 		}
@@ -386,8 +308,8 @@ public class aircraftControlRevision2 : MonoBehaviour
 	public virtual float determineRotationFromBankAngle(float bank)
 	{
 		float result = 0f;
-		bank *= (float)Math.PI / 180f;
-		result = (float)bankCoefficient * Mathf.Sin(bank);
+		bank *= Mathf.Deg2Rad;
+		result = bankCoefficient * Mathf.Sin(bank);
 		return result;
 	}
 
@@ -396,7 +318,7 @@ public class aircraftControlRevision2 : MonoBehaviour
 	/// </summary>
 	public virtual void checkForOutOfBounds()
 	{
-		int minZ = default(int);
+		int minZ;
 		Vector3 position;
 		int maxZ;
 		Vector3 position2;
@@ -406,54 +328,39 @@ public class aircraftControlRevision2 : MonoBehaviour
 		Vector3 position4;
 		int maxX;
 		Vector3 position5;
-		if (!(base.gameObject.transform.position.z < (float)zBoundsMin))
-		{
-		}
-		else
+		if (base.gameObject.transform.position.z < zBoundsMin)
 		{
 			minZ = zBoundsMin;
 			position = base.gameObject.transform.position;
-			position.z = (float)minZ;
+			position.z = minZ;
 			base.gameObject.transform.position = position;
 		}
-		if (!(base.gameObject.transform.position.z > (float)zBoundsMax))
-		{
-		}
-		else
+		if (base.gameObject.transform.position.z > zBoundsMax)
 		{
 			maxZ = zBoundsMax;
 			position2 = base.gameObject.transform.position;
-			position2.z = (float)maxZ;
+			position2.z = maxZ;
 			base.gameObject.transform.position = position2;
 		}
-		if (!(base.gameObject.transform.position.y > (float)yBoundsMax))
-		{
-		}
-		else
+		if (base.gameObject.transform.position.y > yBoundsMax)
 		{
 			maxY = yBoundsMax;
 			position3 = base.gameObject.transform.position;
-			position3.y = (float)maxY;
+			position3.y = maxY;
 			base.gameObject.transform.position = position3;
 		}
-		if (!(base.gameObject.transform.position.x < (float)xBoundsMin))
-		{
-		}
-		else
+		if (base.gameObject.transform.position.x < xBoundsMin)
 		{
 			minX = xBoundsMin;
 			position4 = base.gameObject.transform.position;
-			position4.x = (float)minX;
+			position4.x = minX;
 			base.gameObject.transform.position = position4;
 		}
-		if (!(base.gameObject.transform.position.x > (float)xBoundsMax))
-		{
-		}
-		else
+		if (base.gameObject.transform.position.x > xBoundsMax)
 		{
 			maxX = xBoundsMax;
 			position5 = base.gameObject.transform.position;
-			position5.x = (float)maxX;
+			position5.x = maxX;
 			base.gameObject.transform.position = position5;
 		}
 	}
@@ -471,10 +378,7 @@ public class aircraftControlRevision2 : MonoBehaviour
 		GUI.skin = guiSkin;
 		// The throttle slider shows only once controls are enabled. Its top end is 1 and its
 		// bottom end 0.
-		if (!(Time.timeSinceLevelLoad > (float)controlsEnabledDelayInSeconds))
-		{
-		}
-		else
+		if (Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds)
 		{
 			GUI.DrawTexture(new Rect(Screen.width * 0.0225f, Screen.height * 0.3f, Screen.width * 0.03f, Screen.height * 0.65f), throttleBackground);
 			throttleValue = GUI.VerticalSlider(new Rect(Screen.width * 0.02f, Screen.height * 0.35f, Screen.width * 0.1f, Screen.height * 0.55f), throttleValue, 1f, 0f);

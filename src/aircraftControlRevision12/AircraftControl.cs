@@ -78,8 +78,8 @@ namespace AircraftControlRevision12
             advancedControls = PlayerPrefsX.GetBool("advancedControls", true);
             controlSensitivity = UnityEngine.PlayerPrefs.GetFloat("controlSensitivity", 1f);
             gyroControlsSelected = PlayerPrefsX.GetBool("gyroControls", false);
-            // -1 is SleepTimeout.NeverSleep, which keeps the screen on during tilt play.
-            UnityEngine.Screen.sleepTimeout = -1;
+            // Keeps the screen on during tilt play.
+            UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
         }
 
         public virtual void Update()
@@ -87,7 +87,7 @@ namespace AircraftControlRevision12
             // Steering and the throttle slider wait controlsEnabledDelayInSeconds after level
             // load. Calibration runs once, when the delay ends, so the neutral pose is whatever
             // the device reads at that moment.
-            if ((UnityEngine.Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds))
+            if (UnityEngine.Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds)
                 {
                     controlsEnabled = true;
                     if (!controlsCalibrated)
@@ -100,13 +100,12 @@ namespace AircraftControlRevision12
             float pitch = enginePitchBaseValue - (this.gameObject.transform.localRotation.x * enginePitchChangeMultiplier) + ((speed * 0.7f) / initialSpeed);
             this.gameObject.audio.pitch = pitch;
             float curSpeed;
-            curSpeed = default ;
             // Throttle 0..1 maps to a target of 25..45 by default. The starting 0.75 aims at 40.
             float setSpeed = initialSpeed + (throttleValue * 20);
             float diffSpeed = setSpeed - speed;
             // Speed closes half of the remaining gap per second, a lag with a two second time
             // constant.
-            speed += (((diffSpeed * 0.5f) * UnityEngine.Time.deltaTime));
+            speed += diffSpeed * 0.5f * UnityEngine.Time.deltaTime;
             curSpeed = speed * UnityEngine.Time.deltaTime;
             if (!gyroEnabled || !gyroControlsSelected)
                 {
@@ -114,17 +113,16 @@ namespace AircraftControlRevision12
                     // moving deltaTime / smooth of the way each frame, about one thirtieth at 60
                     // fps.
                     curAc = UnityEngine.Vector3.Lerp(curAc, UnityEngine.Input.acceleration - zeroAc, UnityEngine.Time.deltaTime / smooth);
-                    UnityEngine.Quaternion quat = default;
-                    // Turns the rest vector and the smoothed reading (the rest vector plus the
+                                        // Turns the rest vector and the smoothed reading (the rest vector plus the
                     // eased offset) into the rotation between them. Its x and z Euler angles,
                     // folded to -180..180 as in the gyro branch, drive pitch and roll.
-                    quat = UnityEngine.Quaternion.FromToRotation(zeroAc, zeroAc + curAc);
+                    UnityEngine.Quaternion quat = UnityEngine.Quaternion.FromToRotation(zeroAc, zeroAc + curAc);
                     UnityEngine.Vector3 tilt = quat.eulerAngles;
-                    if (!(tilt.x <= 180))
+                    if (tilt.x > 180)
                         {
                             tilt.x = tilt.x - 360;
                         }
-                    if (!(tilt.z <= 180))
+                    if (tilt.z > 180)
                         {
                             tilt.z = tilt.z - 360;
                         }
@@ -142,15 +140,15 @@ namespace AircraftControlRevision12
                     // eulerAngles come back in 0..360. This maps each axis to -180..180, so a
                     // slight tilt one way reads as -10 rather than 350 and the sign carries the
                     // direction.
-                    if (!(differenceEuler.x <= 180))
+                    if (differenceEuler.x > 180)
                         {
                             differenceEuler.x = differenceEuler.x - 360;
                         }
-                    if (!(differenceEuler.y <= 180))
+                    if (differenceEuler.y > 180)
                         {
                             differenceEuler.y = differenceEuler.y - 360;
                         }
-                    if (!(differenceEuler.z <= 180))
+                    if (differenceEuler.z > 180)
                         {
                             differenceEuler.z = differenceEuler.z - 360;
                         }
@@ -165,13 +163,13 @@ namespace AircraftControlRevision12
                         {
                             // The gyro offset is scaled by maneuveurability / 20. With 4, a 10
                             // degree offset turns 10 * 4 / 20 = 2 degrees per second.
-                            this.transform.Rotate(differenceEuler * UnityEngine.Time.deltaTime * (float) maneuveurability / (float) 20);
+                            this.transform.Rotate(differenceEuler * UnityEngine.Time.deltaTime * maneuveurability / 20);
                         }
                 }
             float yRotFromBankAngle = determineRotationFromBankAngle(this.gameObject.transform.localEulerAngles.z) * UnityEngine.Time.deltaTime;
             if (advancedControls)
                 {
-                    this.transform.Rotate((float) 0, yRotFromBankAngle, (float) 0);
+                    this.transform.Rotate(0, yRotFromBankAngle, 0);
                 }
             else
                 {
@@ -180,18 +178,18 @@ namespace AircraftControlRevision12
                     // frame, times controlSensitivity.
                     if (yRotFromBankAngle > 0)
                         {
-                            this.transform.Rotate((float) 0, controlSensitivity * UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, (float) 2), (float) 0);
+                            this.transform.Rotate(0, controlSensitivity * UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, 2), 0);
                         }
                     else
                         {
                             if (yRotFromBankAngle < 0)
                                 {
-                                    this.transform.Rotate((float) 0, controlSensitivity * -UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, (float) 2), (float) 0);
+                                    this.transform.Rotate(0, controlSensitivity * -UnityEngine.Mathf.Pow(yRotFromBankAngle * simpleControlsYawFactor, 2), 0);
                                 }
                         }
                 }
             // The aircraft flies along its local negative Z axis.
-            this.transform.Translate((float) 0, (float) 0, -curSpeed);
+            this.transform.Translate(0, 0, -curSpeed);
             // Clamping follows the move, so no frame ends outside the map.
             checkForOutOfBounds();
             // Restarts the looping engine sound if it has stopped.
@@ -201,82 +199,66 @@ namespace AircraftControlRevision12
                 }
             if (UnityEngine.Input.GetKey("up") && controlsEnabled)
                 {
-                    this.gameObject.transform.Rotate(new UnityEngine.Vector3(-0.4f * maneuveurability * UnityEngine.Time.deltaTime, (float) 0, (float) 0));
+                    this.gameObject.transform.Rotate(new UnityEngine.Vector3(-0.4f * maneuveurability * UnityEngine.Time.deltaTime, 0, 0));
                 }
             if (UnityEngine.Input.GetKey("down") && controlsEnabled)
                 {
-                    this.gameObject.transform.Rotate(new UnityEngine.Vector3(0.6f * maneuveurability * UnityEngine.Time.deltaTime, (float) 0, (float) 0));
+                    this.gameObject.transform.Rotate(new UnityEngine.Vector3(0.6f * maneuveurability * UnityEngine.Time.deltaTime, 0, 0));
                 }
             if (UnityEngine.Input.GetKey("left") && controlsEnabled)
                 {
-                    System.Single rounderAccess = this.gameObject.transform.eulerAngles.z - maneuveurability * UnityEngine.Time.deltaTime;
+                    float bank = this.gameObject.transform.eulerAngles.z - maneuveurability * UnityEngine.Time.deltaTime;
                     // eulerAngles returns a copy, so the edited vector must be assigned back.
-                    UnityEngine.Vector3 variableHolder = this.gameObject.transform.eulerAngles;
-                    System.Single rounderWriteAccess;
-                    variableHolder.z = rounderWriteAccess = rounderAccess;
-                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                    this.gameObject.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                    UnityEngine.Vector3 angles = this.gameObject.transform.eulerAngles;
+                    angles.z = bank;
+                    this.gameObject.transform.eulerAngles = angles;
                 }
             if (UnityEngine.Input.GetKey("right") && controlsEnabled)
                 {
-                    System.Single rounderAccess = this.gameObject.transform.eulerAngles.z + maneuveurability * UnityEngine.Time.deltaTime;
-                    UnityEngine.Vector3 variableHolder = this.gameObject.transform.eulerAngles;
-                    System.Single rounderWriteAccess;
-                    variableHolder.z = rounderWriteAccess = rounderAccess;
-                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                    this.gameObject.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                    float bank = this.gameObject.transform.eulerAngles.z + maneuveurability * UnityEngine.Time.deltaTime;
+                    UnityEngine.Vector3 angles = this.gameObject.transform.eulerAngles;
+                    angles.z = bank;
+                    this.gameObject.transform.eulerAngles = angles;
                 }
             // Angles above 180 are the negative side. This holds pitch within plus or minus 20
             // degrees and roll within plus or minus 30. It runs after the arrow keys, so key input
             // cannot pass the limits.
             if (!advancedControls)
                 {
-                    if (!(this.transform.eulerAngles.x <= 20))
+                    if (this.transform.eulerAngles.x > 20)
                         {
-                            if (!(this.transform.eulerAngles.x > 180))
+                            if (this.transform.eulerAngles.x <= 180)
                                 {
-                                    System.Int32 limit = 20;
-                                    UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                    System.Single limitWrite;
-                                    variableHolder.x = limitWrite = limit;
-                                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                    this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                    UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                    angles.x = 20;
+                                    this.transform.eulerAngles = angles;
                                 }
                         }
-                    if (!(this.transform.eulerAngles.x <= 180))
+                    if (this.transform.eulerAngles.x > 180)
                         {
-                            if (!(this.transform.eulerAngles.x >= 340))
+                            if (this.transform.eulerAngles.x < 340)
                                 {
-                                    System.Int32 limit = 340;
-                                    UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                    System.Single limitWrite;
-                                    variableHolder.x = limitWrite = limit;
-                                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                    this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                    UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                    angles.x = 340;
+                                    this.transform.eulerAngles = angles;
                                 }
                         }
-                    if (!(this.transform.eulerAngles.z <= 30))
+                    if (this.transform.eulerAngles.z > 30)
                         {
-                            if (!(this.transform.eulerAngles.z > 180))
+                            if (this.transform.eulerAngles.z <= 180)
                                 {
-                                    System.Int32 limit = 30;
-                                    UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                    System.Single limitWrite;
-                                    variableHolder.z = limitWrite = limit;
-                                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                    this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                    UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                    angles.z = 30;
+                                    this.transform.eulerAngles = angles;
                                 }
                         }
-                    if (!(this.transform.eulerAngles.z <= 180))
+                    if (this.transform.eulerAngles.z > 180)
                         {
-                            if (!(this.transform.eulerAngles.z >= 330))
+                            if (this.transform.eulerAngles.z < 330)
                                 {
-                                    System.Int32 limit = 330;
-                                    UnityEngine.Vector3 variableHolder = this.transform.eulerAngles;
-                                    System.Single limitWrite;
-                                    variableHolder.z = limitWrite = limit;
-                                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                                    this.transform.eulerAngles = variableHolder_exitVariableAccess = variableHolder;
+                                    UnityEngine.Vector3 angles = this.transform.eulerAngles;
+                                    angles.z = 330;
+                                    this.transform.eulerAngles = angles;
                                 }
                         }
                 }
@@ -303,50 +285,35 @@ namespace AircraftControlRevision12
         /// </summary>
         public virtual void checkForOutOfBounds()
         {
-            if (!(this.gameObject.transform.position.z >= zBoundsMin))
+            if (this.gameObject.transform.position.z < zBoundsMin)
                 {
-                    System.Int32 bound = zBoundsMin;
-                    UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                    System.Single boundWrite;
-                    variableHolder.z = boundWrite = bound;
-                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                    this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                    UnityEngine.Vector3 position = this.gameObject.transform.position;
+                    position.z = zBoundsMin;
+                    this.gameObject.transform.position = position;
                 }
-            if (!(this.gameObject.transform.position.z <= zBoundsMax))
+            if (this.gameObject.transform.position.z > zBoundsMax)
                 {
-                    System.Int32 bound = zBoundsMax;
-                    UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                    System.Single boundWrite;
-                    variableHolder.z = boundWrite = bound;
-                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                    this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                    UnityEngine.Vector3 position = this.gameObject.transform.position;
+                    position.z = zBoundsMax;
+                    this.gameObject.transform.position = position;
                 }
-            if (!(this.gameObject.transform.position.y <= yBoundsMax))
+            if (this.gameObject.transform.position.y > yBoundsMax)
                 {
-                    System.Int32 bound = yBoundsMax;
-                    UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                    System.Single boundWrite;
-                    variableHolder.y = boundWrite = bound;
-                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                    this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                    UnityEngine.Vector3 position = this.gameObject.transform.position;
+                    position.y = yBoundsMax;
+                    this.gameObject.transform.position = position;
                 }
-            if (!(this.gameObject.transform.position.x >= xBoundsMin))
+            if (this.gameObject.transform.position.x < xBoundsMin)
                 {
-                    System.Int32 bound = xBoundsMin;
-                    UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                    System.Single boundWrite;
-                    variableHolder.x = boundWrite = bound;
-                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                    this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                    UnityEngine.Vector3 position = this.gameObject.transform.position;
+                    position.x = xBoundsMin;
+                    this.gameObject.transform.position = position;
                 }
-            if (!(this.gameObject.transform.position.x <= xBoundsMax))
+            if (this.gameObject.transform.position.x > xBoundsMax)
                 {
-                    System.Int32 bound = xBoundsMax;
-                    UnityEngine.Vector3 variableHolder = this.gameObject.transform.position;
-                    System.Single boundWrite;
-                    variableHolder.x = boundWrite = bound;
-                    UnityEngine.Vector3 variableHolder_exitVariableAccess;
-                    this.gameObject.transform.position = variableHolder_exitVariableAccess = variableHolder;
+                    UnityEngine.Vector3 position = this.gameObject.transform.position;
+                    position.x = xBoundsMax;
+                    this.gameObject.transform.position = position;
                 }
         }
 
@@ -361,12 +328,12 @@ namespace AircraftControlRevision12
         public virtual void OnGUI()
         {
             UnityEngine.GUI.skin = guiSkin;
-            if (!(UnityEngine.Time.timeSinceLevelLoad <= controlsEnabledDelayInSeconds))
+            if (UnityEngine.Time.timeSinceLevelLoad > controlsEnabledDelayInSeconds)
                 {
                     UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.0225f, UnityEngine.Screen.height * 0.3f, UnityEngine.Screen.width * 0.03f, UnityEngine.Screen.height * 0.65f), throttleBackground);
                     // The top of the slider is 1 and the bottom is 0. Both rects scale with screen
                     // size.
-                    throttleValue = UnityEngine.GUI.VerticalSlider(new UnityEngine.Rect(UnityEngine.Screen.width * 0.02f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.height * 0.55f), throttleValue, 1f, (float) 0);
+                    throttleValue = UnityEngine.GUI.VerticalSlider(new UnityEngine.Rect(UnityEngine.Screen.width * 0.02f, UnityEngine.Screen.height * 0.35f, UnityEngine.Screen.width * 0.1f, UnityEngine.Screen.height * 0.55f), throttleValue, 1f, 0);
                 }
         }
     }
