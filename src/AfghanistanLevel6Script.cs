@@ -63,48 +63,48 @@ public class AfghanistanLevel6Script : MonoBehaviour
 		{
 			// Past both thresholds: hand view and audio to the player's aircraft. With the
 			// defaults this is after 4 s.
-			if (!(Time.timeSinceLevelLoad <= (float)this.cam1Die) && !(Time.timeSinceLevelLoad <= (float)this.cam2Die))
+			if (Time.timeSinceLevelLoad > this.cam1Die && Time.timeSinceLevelLoad > this.cam2Die)
 			{
 				this.sceneCam.transform.camera.enabled = false;
-				((AudioListener)(object)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+				((AudioListener)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
 				this.passCam.transform.camera.enabled = false;
-				((AudioListener)(object)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
+				((AudioListener)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
 				this.mainCam.transform.camera.enabled = true;
 				if (!this.missionFailed)
 				{
-					((AudioListener)(object)GameObject.Find("a10e").GetComponent(typeof(AudioListener))).enabled = true;
+					((AudioListener)GameObject.Find("a10e").GetComponent(typeof(AudioListener))).enabled = true;
 				}
 			}
 			else
 			{
 				// Between the thresholds, 2 s to 4 s with the defaults, the scene camera is shown.
-				if (!(Time.timeSinceLevelLoad <= (float)this.cam1Die) && !(Time.timeSinceLevelLoad >= (float)this.cam2Die))
+				if (Time.timeSinceLevelLoad > this.cam1Die && Time.timeSinceLevelLoad < this.cam2Die)
 				{
 					this.sceneCam.transform.camera.enabled = true;
-					((AudioListener)(object)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = true;
+					((AudioListener)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = true;
 					this.passCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
 					this.mainCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 				}
 				else
 				{
 					// Before cam1Die the pass camera is shown.
 					this.sceneCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
 					this.passCam.transform.camera.enabled = true;
-					((AudioListener)(object)this.passCam.GetComponent(typeof(AudioListener))).enabled = true;
+					((AudioListener)this.passCam.GetComponent(typeof(AudioListener))).enabled = true;
 					this.mainCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 				}
 			}
 		}
 		if (this.missionFailed && !this.playerCrashed)
 		{
 			this.mainCam.transform.camera.enabled = false;
-			((AudioListener)(object)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+			((AudioListener)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 			this.endCam.transform.camera.enabled = true;
-			((AudioListener)(object)this.endCam.GetComponent(typeof(AudioListener))).enabled = true;
+			((AudioListener)this.endCam.GetComponent(typeof(AudioListener))).enabled = true;
 		}
 	}
 
@@ -140,7 +140,7 @@ public class AfghanistanLevel6Script : MonoBehaviour
 		}
 		// Waits more than 6 s after the stamped end. For example, an end at Time.time 12.7 stamps
 		// 12, and the scene loads once Time.time passes 18.
-		if (this.missionEndTime > 0 && !(Time.time - (float)this.missionEndTime <= 6f))
+		if (this.missionEndTime > 0 && Time.time - this.missionEndTime > 6)
 		{
 			if (this.missionComplete)
 			{

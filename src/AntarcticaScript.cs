@@ -52,47 +52,47 @@ public class AntarcticaScript : MonoBehaviour
 		if (!this.missionFailed)
 		{
 			// After both thresholds the main camera and the a10e listener take over.
-			if (!(Time.timeSinceLevelLoad <= (float)this.cam1Die) && !(Time.timeSinceLevelLoad <= (float)this.cam2Die))
+			if (Time.timeSinceLevelLoad > this.cam1Die && Time.timeSinceLevelLoad > this.cam2Die)
 			{
 				this.sceneCam.transform.camera.enabled = false;
-				((AudioListener)(object)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+				((AudioListener)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
 				this.passCam.transform.camera.enabled = false;
-				((AudioListener)(object)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
+				((AudioListener)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
 				this.mainCam.transform.camera.enabled = true;
 				if (!this.missionFailed)
 				{
-					((AudioListener)(object)GameObject.Find("a10e").GetComponent(typeof(AudioListener))).enabled = true;
+					((AudioListener)GameObject.Find("a10e").GetComponent(typeof(AudioListener))).enabled = true;
 				}
 			}
 			else
 			{
 				// Between the thresholds the scene camera is used.
-				if (!(Time.timeSinceLevelLoad <= (float)this.cam1Die) && !(Time.timeSinceLevelLoad >= (float)this.cam2Die))
+				if (Time.timeSinceLevelLoad > this.cam1Die && Time.timeSinceLevelLoad < this.cam2Die)
 				{
 					this.sceneCam.transform.camera.enabled = true;
-					((AudioListener)(object)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = true;
+					((AudioListener)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = true;
 					this.passCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.passCam.GetComponent(typeof(AudioListener))).enabled = false;
 					this.mainCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 				}
 				else
 				{
 					this.sceneCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
 					this.passCam.transform.camera.enabled = true;
-					((AudioListener)(object)this.passCam.GetComponent(typeof(AudioListener))).enabled = true;
+					((AudioListener)this.passCam.GetComponent(typeof(AudioListener))).enabled = true;
 					this.mainCam.transform.camera.enabled = false;
-					((AudioListener)(object)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+					((AudioListener)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 				}
 			}
 		}
 		if (this.missionFailed && !this.playerCrashed)
 		{
 			this.mainCam.transform.camera.enabled = false;
-			((AudioListener)(object)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+			((AudioListener)this.mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 			this.endCam.transform.camera.enabled = true;
-			((AudioListener)(object)this.endCam.GetComponent(typeof(AudioListener))).enabled = true;
+			((AudioListener)this.endCam.GetComponent(typeof(AudioListener))).enabled = true;
 		}
 	}
 
@@ -125,7 +125,7 @@ public class AntarcticaScript : MonoBehaviour
 			this.showMedal = false;
 		}
 		// Loads the next scene more than 6 s after the whole-second end stamp.
-		if (this.missionEndTime > 0 && !(Time.time - (float)this.missionEndTime <= 6f))
+		if (this.missionEndTime > 0 && Time.time - this.missionEndTime > 6)
 		{
 			if (this.missionComplete)
 			{

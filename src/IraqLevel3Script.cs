@@ -52,7 +52,7 @@ public class IraqLevel3Script : MonoBehaviour
 		{
 			for (;;)
 			{
-				if ((deployedTargets[i] != null))
+				if (deployedTargets[i] != null)
 				{
 					// Drop the rejected copy so that only one instance per target remains.
 					UnityEngine.Object.Destroy(deployedTargets[i]);
@@ -60,8 +60,8 @@ public class IraqLevel3Script : MonoBehaviour
 				// With 4 spawn points, 0.9 rounds to 4 and minus 0.5 truncates to 3, while 0.05
 				// rounds to 0 and -0.5 truncates to 0. The index stays in 0..3, and at least one
 				// spawn point is required.
-				float value = Mathf.RoundToInt(UnityEngine.Random.value * targetSpawnPoints.Length) - 0.5F;
-				deployedTargets[i] = ((GameObject)(UnityEngine.Object.Instantiate(targets[i], (targetSpawnPoints[(int)value]).transform.position, (targetSpawnPoints[(int)value]).transform.rotation)));
+				float spawnIndex = Mathf.RoundToInt(UnityEngine.Random.value * targetSpawnPoints.Length) - 0.5F;
+				deployedTargets[i] = (GameObject)UnityEngine.Object.Instantiate(targets[i], targetSpawnPoints[(int)spawnIndex].transform.position, targetSpawnPoints[(int)spawnIndex].transform.rotation);
 				usedIndex = false;
 				// Zeroing the x and z quaternion parts leaves only a turn about the vertical axis,
 				// so targets stay upright.
@@ -99,47 +99,47 @@ public class IraqLevel3Script : MonoBehaviour
 		{
 			// With the defaults 2 and 4, the pass camera runs until 2 s, the scene camera from 2
 			// to 4 s, and the main camera after 4 s.
-			if (!(Time.timeSinceLevelLoad <= (float)cam1Die) && !(Time.timeSinceLevelLoad <= (float)cam2Die))
+			if (Time.timeSinceLevelLoad > cam1Die && Time.timeSinceLevelLoad > cam2Die)
 			{
-				((Behaviour)sceneCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(sceneCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)passCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(passCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)mainCam.transform.camera).enabled = true;
+				sceneCam.transform.camera.enabled = false;
+				((AudioListener)sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+				passCam.transform.camera.enabled = false;
+				((AudioListener)passCam.GetComponent(typeof(AudioListener))).enabled = false;
+				mainCam.transform.camera.enabled = true;
 				if (!missionFailed)
 				{
-					((Behaviour)(AudioListener)((GameObject.Find("a10e")).GetComponent(typeof(AudioListener)))).enabled = true;
+					((AudioListener)GameObject.Find("a10e").GetComponent(typeof(AudioListener))).enabled = true;
 				}
 			}
-			else if (!(Time.timeSinceLevelLoad <= (float)cam1Die) && !(Time.timeSinceLevelLoad >= (float)cam2Die))
+			else if (Time.timeSinceLevelLoad > cam1Die && Time.timeSinceLevelLoad < cam2Die)
 			{
-				((Behaviour)sceneCam.transform.camera).enabled = true;
-				((Behaviour)(AudioListener)(sceneCam.GetComponent(typeof(AudioListener)))).enabled = true;
-				((Behaviour)passCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(passCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)mainCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(mainCam.GetComponent(typeof(AudioListener)))).enabled = false;
+				sceneCam.transform.camera.enabled = true;
+				((AudioListener)sceneCam.GetComponent(typeof(AudioListener))).enabled = true;
+				passCam.transform.camera.enabled = false;
+				((AudioListener)passCam.GetComponent(typeof(AudioListener))).enabled = false;
+				mainCam.transform.camera.enabled = false;
+				((AudioListener)mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 			}
 			else
 			{
-				((Behaviour)sceneCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(sceneCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)passCam.transform.camera).enabled = true;
-				((Behaviour)(AudioListener)(passCam.GetComponent(typeof(AudioListener)))).enabled = true;
-				((Behaviour)mainCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(mainCam.GetComponent(typeof(AudioListener)))).enabled = false;
+				sceneCam.transform.camera.enabled = false;
+				((AudioListener)sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+				passCam.transform.camera.enabled = true;
+				((AudioListener)passCam.GetComponent(typeof(AudioListener))).enabled = true;
+				mainCam.transform.camera.enabled = false;
+				((AudioListener)mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 			}
 		}
 		// A failure without a crash switches to the end camera. After a crash the cameras stay as
 		// they are.
 		if (missionFailed && !playerCrashed)
 		{
-			((Behaviour)mainCam.transform.camera).enabled = false;
-			((Behaviour)(AudioListener)(mainCam.GetComponent(typeof(AudioListener)))).enabled = false;
-			((Behaviour)(AudioListener)((GameObject.Find("a10e")).GetComponent(typeof(AudioListener)))).enabled = false;
-			((Behaviour)endCam.transform.camera).enabled = true;
-			((Behaviour)(AudioListener)(endCam.GetComponent(typeof(AudioListener)))).enabled = true;
-			((Behaviour)(GameObject.Find("missionFailed")).guiTexture).enabled = true;
+			mainCam.transform.camera.enabled = false;
+			((AudioListener)mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+			((AudioListener)GameObject.Find("a10e").GetComponent(typeof(AudioListener))).enabled = false;
+			endCam.transform.camera.enabled = true;
+			((AudioListener)endCam.GetComponent(typeof(AudioListener))).enabled = true;
+			GameObject.Find("missionFailed").guiTexture.enabled = true;
 		}
 	}
 
@@ -152,7 +152,7 @@ public class IraqLevel3Script : MonoBehaviour
 		// targets, success never fires.
 		while (index < deployedTargets.Length)
 		{
-			if ((deployedTargets[index] == null))
+			if (deployedTargets[index] == null)
 			{
 				destroyedCount++;
 				if (destroyedCount >= deployedTargets.Length)
@@ -164,21 +164,21 @@ public class IraqLevel3Script : MonoBehaviour
 		}
 		if (missionComplete)
 		{
-			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = true;
+			GameObject.Find("missionComplete").guiTexture.enabled = true;
 		}
 		// This runs after the success check, so a failure in the same frame overrides completion:
 		// the level is not saved as complete and no medal follows.
 		if (missionFailed)
 		{
-			((Behaviour)(GameObject.Find("missionFailed")).guiTexture).enabled = true;
-			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = false;
+			GameObject.Find("missionFailed").guiTexture.enabled = true;
+			GameObject.Find("missionComplete").guiTexture.enabled = false;
 			missionComplete = false;
 			showMedal = false;
 			Debug.Log("breakPointReached3");
 		}
 		// Zero means no end has been recorded. For example, an end at 10.7 s stores 10, and the
 		// scene changes once Time.time passes 16.
-		if ((missionEndTime > 0) && !(Time.time - missionEndTime <= 6))
+		if (missionEndTime > 0 && Time.time - missionEndTime > 6)
 		{
 			if (missionComplete)
 			{

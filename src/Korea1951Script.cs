@@ -42,7 +42,7 @@ public class Korea1951Script : MonoBehaviour
 		endCam = GameObject.Find("endCamera");
 		// The listener comes from the player aircraft and is re-enabled when the main camera takes
 		// over.
-		mainCamAudio = ((AudioListener)((GameObject.Find("a1skyraider")).GetComponent(typeof(AudioListener))));
+		mainCamAudio = (AudioListener)GameObject.Find("a1skyraider").GetComponent(typeof(AudioListener));
 		deployedTargets = new GameObject[targets.Length];
 		usedDeployments = new int[targets.Length];
 		missionComplete = false;
@@ -62,35 +62,35 @@ public class Korea1951Script : MonoBehaviour
 		// endGameKilledFriendly stays.
 		if (!missionFailed)
 		{
-			if (!(Time.timeSinceLevelLoad <= (float)cam1Die) && !(Time.timeSinceLevelLoad <= (float)cam2Die))
+			if (Time.timeSinceLevelLoad > cam1Die && Time.timeSinceLevelLoad > cam2Die)
 			{
-				((Behaviour)sceneCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(sceneCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)passCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(passCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)mainCam.transform.camera).enabled = true;
+				sceneCam.transform.camera.enabled = false;
+				((AudioListener)sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+				passCam.transform.camera.enabled = false;
+				((AudioListener)passCam.GetComponent(typeof(AudioListener))).enabled = false;
+				mainCam.transform.camera.enabled = true;
 				if (!missionFailed)
 				{
-					((Behaviour)mainCamAudio).enabled = true;
+					mainCamAudio.enabled = true;
 				}
 			}
-			else if (!(Time.timeSinceLevelLoad <= (float)cam1Die) && !(Time.timeSinceLevelLoad >= (float)cam2Die))
+			else if (Time.timeSinceLevelLoad > cam1Die && Time.timeSinceLevelLoad < cam2Die)
 			{
-				((Behaviour)sceneCam.transform.camera).enabled = true;
-				((Behaviour)(AudioListener)(sceneCam.GetComponent(typeof(AudioListener)))).enabled = true;
-				((Behaviour)passCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(passCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)mainCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(mainCam.GetComponent(typeof(AudioListener)))).enabled = false;
+				sceneCam.transform.camera.enabled = true;
+				((AudioListener)sceneCam.GetComponent(typeof(AudioListener))).enabled = true;
+				passCam.transform.camera.enabled = false;
+				((AudioListener)passCam.GetComponent(typeof(AudioListener))).enabled = false;
+				mainCam.transform.camera.enabled = false;
+				((AudioListener)mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 			}
 			else
 			{
-				((Behaviour)sceneCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(sceneCam.GetComponent(typeof(AudioListener)))).enabled = false;
-				((Behaviour)passCam.transform.camera).enabled = true;
-				((Behaviour)(AudioListener)(passCam.GetComponent(typeof(AudioListener)))).enabled = true;
-				((Behaviour)mainCam.transform.camera).enabled = false;
-				((Behaviour)(AudioListener)(mainCam.GetComponent(typeof(AudioListener)))).enabled = false;
+				sceneCam.transform.camera.enabled = false;
+				((AudioListener)sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+				passCam.transform.camera.enabled = true;
+				((AudioListener)passCam.GetComponent(typeof(AudioListener))).enabled = true;
+				mainCam.transform.camera.enabled = false;
+				((AudioListener)mainCam.GetComponent(typeof(AudioListener))).enabled = false;
 			}
 		}
 	}
@@ -102,7 +102,7 @@ public class Korea1951Script : MonoBehaviour
 		int index = 0;
 		while (index < deployedTargets.Length)
 		{
-			if ((deployedTargets[index] == null))
+			if (deployedTargets[index] == null)
 			{
 				destroyedCount++;
 				if (destroyedCount >= deployedTargets.Length)
@@ -114,20 +114,20 @@ public class Korea1951Script : MonoBehaviour
 		}
 		if (missionComplete)
 		{
-			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = true;
+			GameObject.Find("missionComplete").guiTexture.enabled = true;
 		}
 		// This runs after the success check, so failure wins within the same frame: nothing is
 		// saved and no medal follows.
 		if (missionFailed)
 		{
-			((Behaviour)(GameObject.Find("missionFailed")).guiTexture).enabled = true;
-			((Behaviour)(GameObject.Find("missionComplete")).guiTexture).enabled = false;
+			GameObject.Find("missionFailed").guiTexture.enabled = true;
+			GameObject.Find("missionComplete").guiTexture.enabled = false;
 			missionComplete = false;
 			showMedal = false;
 		}
 		// An end at 10.7 s stores 10, and the scene changes once Time.time passes 16. Completion
 		// is saved only at that point.
-		if ((missionEndTime > 0) && !(Time.time - missionEndTime <= 6))
+		if (missionEndTime > 0 && Time.time - missionEndTime > 6)
 		{
 			if (missionComplete)
 			{
@@ -185,14 +185,14 @@ public class Korea1951Script : MonoBehaviour
 		}
 		// Switch straight to the end camera and its own listener.
 		missionFailed = true;
-		((Behaviour)sceneCam.transform.camera).enabled = false;
-		((Behaviour)(AudioListener)(sceneCam.GetComponent(typeof(AudioListener)))).enabled = false;
-		((Behaviour)passCam.transform.camera).enabled = false;
-		((Behaviour)(AudioListener)(passCam.GetComponent(typeof(AudioListener)))).enabled = false;
-		((Behaviour)mainCam.transform.camera).enabled = false;
-		((Behaviour)(AudioListener)(mainCam.GetComponent(typeof(AudioListener)))).enabled = false;
-		((Behaviour)endCam.transform.camera).enabled = true;
-		((Behaviour)(AudioListener)(endCam.GetComponent(typeof(AudioListener)))).enabled = true;
+		sceneCam.transform.camera.enabled = false;
+		((AudioListener)sceneCam.GetComponent(typeof(AudioListener))).enabled = false;
+		passCam.transform.camera.enabled = false;
+		((AudioListener)passCam.GetComponent(typeof(AudioListener))).enabled = false;
+		mainCam.transform.camera.enabled = false;
+		((AudioListener)mainCam.GetComponent(typeof(AudioListener))).enabled = false;
+		endCam.transform.camera.enabled = true;
+		((AudioListener)endCam.GetComponent(typeof(AudioListener))).enabled = true;
 	}
 
 	public virtual void OnGui()

@@ -50,35 +50,35 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
     {
         if (!missionFailed)
         {
-            if (!(UnityEngine.Time.timeSinceLevelLoad <= cam1Die) && !(UnityEngine.Time.timeSinceLevelLoad <= cam2Die))
+            if (UnityEngine.Time.timeSinceLevelLoad > cam1Die && UnityEngine.Time.timeSinceLevelLoad > cam2Die)
             {
                 sceneCam.transform.camera.enabled = false;
-                ((UnityEngine.AudioListener)((UnityEngine.AudioListener)sceneCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+                ((UnityEngine.AudioListener)sceneCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
                 passCam.transform.camera.enabled = false;
-                ((UnityEngine.AudioListener)((UnityEngine.AudioListener)passCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+                ((UnityEngine.AudioListener)passCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
                 mainCam.transform.camera.enabled = true;
-                ((UnityEngine.AudioListener)((UnityEngine.AudioListener)UnityEngine.GameObject.Find("a10e").GetComponent(typeof(UnityEngine.AudioListener)))).enabled = true;
+                ((UnityEngine.AudioListener)UnityEngine.GameObject.Find("a10e").GetComponent(typeof(UnityEngine.AudioListener))).enabled = true;
             }
             else
             {
-                if (!(UnityEngine.Time.timeSinceLevelLoad <= cam1Die) && !(UnityEngine.Time.timeSinceLevelLoad >= cam2Die))
+                if (UnityEngine.Time.timeSinceLevelLoad > cam1Die && UnityEngine.Time.timeSinceLevelLoad < cam2Die)
                 {
                     sceneCam.transform.camera.enabled = true;
-                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)sceneCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = true;
+                    ((UnityEngine.AudioListener)sceneCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = true;
                     passCam.transform.camera.enabled = false;
-                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)passCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+                    ((UnityEngine.AudioListener)passCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
                     mainCam.transform.camera.enabled = false;
-                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)mainCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
-                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)UnityEngine.GameObject.Find("a10e").GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+                    ((UnityEngine.AudioListener)mainCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
+                    ((UnityEngine.AudioListener)UnityEngine.GameObject.Find("a10e").GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
                 }
                 else
                 {
                     sceneCam.transform.camera.enabled = false;
-                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)sceneCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+                    ((UnityEngine.AudioListener)sceneCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
                     passCam.transform.camera.enabled = true;
-                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)UnityEngine.GameObject.Find("a10e").GetComponent(typeof(UnityEngine.AudioListener)))).enabled = true;
+                    ((UnityEngine.AudioListener)UnityEngine.GameObject.Find("a10e").GetComponent(typeof(UnityEngine.AudioListener))).enabled = true;
                     mainCam.transform.camera.enabled = false;
-                    ((UnityEngine.AudioListener)((UnityEngine.AudioListener)mainCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+                    ((UnityEngine.AudioListener)mainCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
                 }
             }
         }
@@ -86,9 +86,9 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
         if (missionFailed && !playerCrashed)
         {
             mainCam.transform.camera.enabled = false;
-            ((UnityEngine.AudioListener)((UnityEngine.AudioListener)mainCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = false;
+            ((UnityEngine.AudioListener)mainCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = false;
             endCam.transform.camera.enabled = true;
-            ((UnityEngine.AudioListener)((UnityEngine.AudioListener)endCam.GetComponent(typeof(UnityEngine.AudioListener)))).enabled = true;
+            ((UnityEngine.AudioListener)endCam.GetComponent(typeof(UnityEngine.AudioListener))).enabled = true;
         }
     }
     public virtual void Update()
@@ -100,7 +100,7 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
         // failure's.
         for (int i = 0; i < deployedTargets.Length; i++)
         {
-            if ((UnityEngine.Object)deployedTargets[i] == (UnityEngine.Object)null)
+            if (deployedTargets[i] == null)
             {
                 existingObjectsOnScene++;
                 if (existingObjectsOnScene >= deployedTargets.Length)
@@ -111,14 +111,14 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
         }
         if (missionComplete)
         {
-            ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("missionComplete").guiTexture).enabled = true;
+            UnityEngine.GameObject.Find("missionComplete").guiTexture.enabled = true;
         }
         // Failure wins over success: the complete texture is hidden and missionComplete is
         // cleared, so Level2Complete is not saved, and no medal follows.
         if (missionFailed)
         {
-            ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("missionFailed").guiTexture).enabled = true;
-            ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("missionComplete").guiTexture).enabled = false;
+            UnityEngine.GameObject.Find("missionFailed").guiTexture.enabled = true;
+            UnityEngine.GameObject.Find("missionComplete").guiTexture.enabled = false;
             missionComplete = false;
             showMedal = false;
         }
