@@ -48,15 +48,14 @@ public class A10Gui : MonoBehaviour
 
 	public virtual void Update()
 	{
-	    bool flag = true;
 		// Fires one tick of a burst: smoke plus shotsPerFiring rounds every 0.08 s until
 		// gunRoundsToFire reaches zero. With 20 rounds a burst lasts about 20 × 0.08 = 1.6 s.
 		if (gunRoundsToFire > 0 && (!(nextFire >= Time.time)))
 		{
 			// Muzzle offset in gun space, 1 down and 10 back, rotated into world space.
-			Vector3 localError = new Vector3(0,-1,-10);
-			Vector3 rotatedLocalError = gun.transform.rotation * localError;
-			Vector3 position = gun.transform.position + rotatedLocalError;
+			Vector3 muzzleOffset = new Vector3(0,-1,-10);
+			Vector3 rotatedOffset = gun.transform.rotation * muzzleOffset;
+			Vector3 position = gun.transform.position + rotatedOffset;
 			int shot = 0;
 			Instantiate(gunSmoke, position, gun.transform.rotation);
 			for (shot = 0; shot < shotsPerFiring; shot++)
@@ -70,7 +69,7 @@ public class A10Gui : MonoBehaviour
 		RaycastHit raycastHit = new RaycastHit();
 	    // Lock-on input is read only while scanning, which the first missile-button press turns
 	    // on.
-	    if (scanningForTarget == flag)
+	    if (scanningForTarget)
 	    {
 			Touch[] tsA = Input.touches;
 			foreach (Touch t in tsA)

@@ -113,13 +113,13 @@ public class AfghanistanLevel6Script : MonoBehaviour
 		this.checkIntroCameras();
 		// Counts null entries. endGameSuccess is only called once the count reaches the array
 		// length.
-		int num = 0;
+		int destroyedCount = 0;
 		for (int i = 0; i < this.deployedTargets.Length; i++)
 		{
 			if (this.deployedTargets[i] == null)
 			{
-				num++;
-				if (num >= this.deployedTargets.Length)
+				destroyedCount++;
+				if (destroyedCount >= this.deployedTargets.Length)
 				{
 					this.endGameSuccess();
 				}

@@ -100,13 +100,13 @@ public class AntarcticaScript : MonoBehaviour
 	{
 		this.checkIntroCameras();
 		// The mission is won only when every deployed target is null. An empty array never wins.
-		int num = 0;
+		int destroyedCount = 0;
 		for (int i = 0; i < this.deployedTargets.Length; i++)
 		{
 			if (this.deployedTargets[i] == null)
 			{
-				num++;
-				if (num >= this.deployedTargets.Length)
+				destroyedCount++;
+				if (destroyedCount >= this.deployedTargets.Length)
 				{
 					this.endGameSuccess();
 				}

@@ -29,23 +29,23 @@ public class ArtilleryTarget : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!(Time.time <= this.nextRoundToLand))
+		if (Time.time > this.nextRoundToLand)
 		{
 			// Advancing from the previous schedule, not from now, keeps a steady cadence.
 			this.nextRoundToLand += this.intensity;
-			float num = UnityEngine.Random.Range(-this.accuracy, this.accuracy);
-			float num2 = UnityEngine.Random.Range(-this.accuracy, this.accuracy);
-			float num3;
+			float xError = UnityEngine.Random.Range(-this.accuracy, this.accuracy);
+			float zError = UnityEngine.Random.Range(-this.accuracy, this.accuracy);
+			float yError;
 			// flat keeps blasts at this object's height. Otherwise the height is randomized too.
 			if (!this.flat)
 			{
-				num3 = UnityEngine.Random.Range(-this.accuracy, this.accuracy);
+				yError = UnityEngine.Random.Range(-this.accuracy, this.accuracy);
 			}
 			else
 			{
-				num3 = 0f;
+				yError = 0f;
 			}
-			this.roundDetonationPoint = this.transform.position + new Vector3(num, num3, num2);
+			this.roundDetonationPoint = this.transform.position + new Vector3(xError, yError, zError);
 			UnityEngine.Object.Instantiate(this.roundDetonationBlast, this.roundDetonationPoint, this.transform.rotation);
 		}
 	}
@@ -57,7 +57,7 @@ public class ArtilleryTarget : MonoBehaviour
 	/// </summary>
 	public virtual void ChangeIntensity(float newIntensity)
 	{
-		if (!(newIntensity <= 0f))
+		if (newIntensity > 0f)
 		{
 			this.intensity = this.startIntensity / newIntensity;
 		}

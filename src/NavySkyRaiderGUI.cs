@@ -59,7 +59,6 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        var goodStart = true;
         // Fires one burst per 0.1 s of game time until the rounds run out.
         if (gunRoundsToFire > 0)
         {
@@ -67,12 +66,12 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
             {
             // The offset is in the gun's local space: 1 unit down and 10 back. With the gun at the
             // origin and no rotation, it fires from (0, -1, -10).
-            UnityEngine.Vector3 upFireOffset = new UnityEngine.Vector3(0.0f,-1.0f,-10.0f);
-            UnityEngine.Vector3 forwardFireOffset = gun.transform.rotation * upFireOffset;
-            UnityEngine.Vector3 fireOffset = gun.transform.position + forwardFireOffset;
-            UnityEngine.Object.Instantiate(gunSmoke, fireOffset, gun.transform.rotation);
+            UnityEngine.Vector3 muzzleOffset = new UnityEngine.Vector3(0.0f,-1.0f,-10.0f);
+            UnityEngine.Vector3 rotatedOffset = gun.transform.rotation * muzzleOffset;
+            UnityEngine.Vector3 position = gun.transform.position + rotatedOffset;
+            UnityEngine.Object.Instantiate(gunSmoke, position, gun.transform.rotation);
             for (int i = 0; i < shotsPerFiring; i++){
-            UnityEngine.Object.Instantiate(avengerRound, fireOffset, gun.transform.rotation);
+            UnityEngine.Object.Instantiate(avengerRound, position, gun.transform.rotation);
             }
             gunRoundsToFire--;
             nextFire = UnityEngine.Time.time + 0.1f;
@@ -83,9 +82,8 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
         {
             gun.audio.loop = false;
         }
-        // goodStart is always true, so this only tests scanningForTarget. Once a target is
-        // acquired, no further taps are read.
-        if (scanningForTarget == goodStart && !targetAcquired)
+        // Once a target is acquired, no further taps are read.
+        if (scanningForTarget && !targetAcquired)
         {
             foreach(UnityEngine.Touch touch in UnityEngine.Input.touches){
                 if(touch.phase == UnityEngine.TouchPhase.Began){
@@ -99,8 +97,8 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
                 missileTarget = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(missileTargetObject, lockOnHit.point, lockOnHit.transform.rotation);
                 UnityEngine.GameObject lockOn = UnityEngine.GameObject.Find("maverickTargetLockOnReticle");
                 lockOn.SendMessage("assignLockOn", missileTarget.transform);
-                UnityEngine.GameObject m = UnityEngine.GameObject.Find("maverick");
-                m.SendMessage("assignTarget", missileTarget.transform);
+                UnityEngine.GameObject maverick = UnityEngine.GameObject.Find("maverick");
+                maverick.SendMessage("assignTarget", missileTarget.transform);
                 targetAcquired = true;
             }
                 }
@@ -115,8 +113,8 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
                 missileTarget = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(missileTargetObject, lockOnHit.point, lockOnHit.transform.rotation);
                 UnityEngine.GameObject lockOn = UnityEngine.GameObject.Find("maverickTargetLockOnReticle");
                 lockOn.SendMessage("assignLockOn", missileTarget.transform);
-                UnityEngine.GameObject m = UnityEngine.GameObject.Find("maverick");
-                m.SendMessage("assignTarget", missileTarget.transform);
+                UnityEngine.GameObject maverick = UnityEngine.GameObject.Find("maverick");
+                maverick.SendMessage("assignTarget", missileTarget.transform);
                 targetAcquired = true;
             }
             }
@@ -132,12 +130,12 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
     public virtual void OnGUI()
     {
         // Weapon buttons appear only after missionStartDelayInSeconds.
-        if(!(UnityEngine.Time.timeSinceLevelLoad <= missionStartDelayInSeconds))
+        if(UnityEngine.Time.timeSinceLevelLoad > missionStartDelayInSeconds)
         {
             // A sixth of the screen height, so 120 px at 720. The gun button sits at y 360 + 140 =
             // 500 and the rocket button at 360, both 140 px in from the right edge.
-            int buttonSize = (UnityEngine.Screen.height / 6);
-            if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect(((UnityEngine.Screen.width) - 140), ((UnityEngine.Screen.height / 2) + (buttonSize + 20)), (buttonSize * 1), (buttonSize * 1)), avengerGunTexture))
+            int buttonSize = UnityEngine.Screen.height / 6;
+            if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect(UnityEngine.Screen.width - 140, UnityEngine.Screen.height / 2 + buttonSize + 20, buttonSize, buttonSize), avengerGunTexture))
             {
                 // While the button is held, a new burst of 4 rounds starts only once the gun sound
                 // has stopped.
@@ -158,7 +156,7 @@ public class NavySkyRaiderGUI : UnityEngine.MonoBehaviour
             } else {
             UnityEngine.GUI.backgroundColor = UnityEngine.Color.black;
             };
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width) - 140), ((UnityEngine.Screen.height / 2) + (0 * buttonSize)), (buttonSize * 1), (buttonSize * 1)), rocketTexture))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 140, UnityEngine.Screen.height / 2, buttonSize, buttonSize), rocketTexture))
             {
                 UnityEngine.GameObject torpedo = UnityEngine.GameObject.Find("torpedo");
                 // Fire is sent only while an object named "torpedo" is left with a parent; a fired

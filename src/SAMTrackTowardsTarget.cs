@@ -37,9 +37,8 @@ public class SAMTrackTowardsTarget : MonoBehaviour {
        // The look direction points away from the target because the missile moves along its
        // negative local z. With its target gone it flies straight on.
        var desiredRotation=target!=null ? Quaternion.LookRotation(transform.position-target.transform.position) : transform.rotation;
-       int z=0;
        var tempAngles=desiredRotation.eulerAngles;
-       tempAngles.z=z;
+       tempAngles.z=0;
        desiredRotation.eulerAngles=tempAngles;
        transform.rotation=desiredRotation;
        Debug.Log("desiredRotation: "+desiredRotation);
@@ -52,7 +51,7 @@ public class SAMTrackTowardsTarget : MonoBehaviour {
 	}
 	
 	public virtual void increaseSpeed() {
-		if(!(currentSpeed>=maxSpeed))
+		if(currentSpeed<maxSpeed)
 			currentSpeed+=rocketAcceleration;
 	}
 	

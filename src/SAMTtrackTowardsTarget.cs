@@ -76,16 +76,14 @@ public class SAMTtrackTowardsTarget : MonoBehaviour {
 		// y), then dives straight in once close. With no target it flies straight on.
 		if(target!=null && Vector3.Distance(gameObject.transform.position,target.position)>diveDistance) {
 				tempo=Quaternion.LookRotation(transform.position-(target.position-new Vector3(0,-diveHeight,0)));
-				int z=0;
 				var tempor=tempo.eulerAngles;
-				tempor.z=z;
+				tempor.z=0;
 				tempo.eulerAngles=tempor;
 				transform.rotation=tempo;
 		} else if(target!=null) {
 				tempo=Quaternion.LookRotation(transform.position-target.position);
-				int z=0;
 				var tempor=tempo.eulerAngles;
-				tempor.z=z;
+				tempor.z=0;
 				tempo.eulerAngles=tempor;
 				transform.rotation=tempo;
 		}

@@ -47,15 +47,14 @@ public class SkyRaiderGUI : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		var targetable=true;
 		//Shoot gun
 		if((gunRoundsToFire>0) && (Time.time>=nextFire)) {
 			// The muzzle offset is rotated by the gun's rotation, so smoke and rounds always spawn
 			// at the same spot relative to the gun.
-			var screw=new Vector3(0,-1,-10);
+			var muzzleOffset=new Vector3(0,-1,-10);
 			
-			var rotation = gun.transform.rotation * screw;
-			var position = gun.transform.position + rotation;
+			var rotatedOffset = gun.transform.rotation * muzzleOffset;
+			var position = gun.transform.position + rotatedOffset;
 			Instantiate(gunSmoke,position,gun.transform.rotation);
 			for(var i=0;i<shotsPerFiring;i++)
 				Instantiate(avengerRound,position,gun.transform.rotation);
@@ -67,10 +66,10 @@ public class SkyRaiderGUI : MonoBehaviour {
 
 		// Only one lock-on is accepted; once targetAcquired is set, touches and clicks are
 		// ignored.
-		if(scanningForTarget==targetable && !targetAcquired) {
-			foreach (Touch touch2 in Input.touches) {
-		    	if (touch2.phase == TouchPhase.Began) {
-		       		Ray rayPosition=Camera.main.ScreenPointToRay(touch2.position);
+		if(scanningForTarget && !targetAcquired) {
+			foreach (Touch touch in Input.touches) {
+		    	if (touch.phase == TouchPhase.Began) {
+		       		Ray rayPosition=Camera.main.ScreenPointToRay(touch.position);
 		       		// The second raycast uses the default length, so the direction scaling only
 		       		// sets the direction. Both raycasts must hit.
 		       		if(Physics.Raycast(rayPosition) && Physics.Raycast(rayPosition.origin, rayPosition.direction*10,out lockOnHit)) {
@@ -128,11 +127,11 @@ public class SkyRaiderGUI : MonoBehaviour {
 			GUI.backgroundColor=Color.black;
 			
 		if(GUI.Button(new Rect (Screen.width-140,Screen.height/2,res,res), rocketTexture)) {
-			var AG65DMaverick=GameObject.Find("rocket");
+			var rocket=GameObject.Find("rocket");
 			// A parent means the missile is still mounted on the plane; once it is fired and
 			// renamed, Find returns null and extra presses do nothing.
-			if(AG65DMaverick!=null && AG65DMaverick.transform.parent!=null) {
-				AG65DMaverick.SendMessage("Fire");
+			if(rocket!=null && rocket.transform.parent!=null) {
+				rocket.SendMessage("Fire");
 			}
 		}
 		GUI.backgroundColor=Color.black;

@@ -50,7 +50,6 @@ public class alternativeTrackTowardsTarget : MonoBehaviour
 	
 	public void Update()
 	{
-		bool trueValue = true;
 		// The motor starts fuseDelay seconds after fire(); with fuseDelay 2 and a fire at 5.7s it
 		// starts after 7.7s.
 		if(fired && Time.time > (launchTime + fuseDelay))
@@ -89,7 +88,7 @@ public class alternativeTrackTowardsTarget : MonoBehaviour
 	
 		}
 		
-		if(targetSelected == trueValue && target != null && clampToScreen)
+		if(targetSelected && target != null && clampToScreen)
 		{
 			Vector3 relativePosition = camTransform.InverseTransformPoint(target.position);
 			// The clamped camera-space point is only computed locally and has no effect on

@@ -109,10 +109,8 @@ public class torpedoLaunch : MonoBehaviour {
 		// Clears pitch and roll, keeping only heading, so the torpedo runs level.
 		Quaternion rotation = gameObject.transform.rotation;
 		Vector3 newAngle = rotation.eulerAngles;
-		int x = 0;
-		newAngle.x = x;
-		int y = 0;
-		newAngle.z = y;
+		newAngle.x = 0;
+		newAngle.z = 0;
 		rotation.eulerAngles = newAngle;
 		gameObject.transform.rotation = rotation;
 		transform.position = new Vector3(transform.position.x, waterDepth-3, transform.position.z);

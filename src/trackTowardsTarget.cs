@@ -49,7 +49,6 @@ public class trackTowardsTarget : MonoBehaviour
 	
 	public void Update()
 	{
-		bool trueValue = true;
 		if(fired == true && Time.time > (launchTime + fuseDelay))
 		{
 			if(launchSpeed > currentSpeed)
@@ -78,15 +77,14 @@ public class trackTowardsTarget : MonoBehaviour
 			// diveDistance it aims at a point diveHeight above the target.
 			if(target != null && Vector3.Distance(gameObject.transform.position, target.transform.position) > diveDistance)//only head nose down while far away from target.
 			{
-				Vector3 rotationEuler = new Vector3(0, -diveHeight, 0);
+				Vector3 diveOffset = new Vector3(0, -diveHeight, 0);
 				// LookRotation is built from the missile minus the target, so local +z faces away;
 				// the -z Translate below moves it toward the target.
-				rotation = Quaternion.LookRotation(transform.position - (target.transform.position - rotationEuler));
-				int x = 0;
-				Vector3 rotationParent = rotation.eulerAngles;
-				rotationParent.z = x;
+				rotation = Quaternion.LookRotation(transform.position - (target.transform.position - diveOffset));
+				Vector3 rotationAngles = rotation.eulerAngles;
+				rotationAngles.z = 0;
 				// Roll is zeroed so the missile stays upright.
-				rotation.eulerAngles = rotationParent;
+				rotation.eulerAngles = rotationAngles;
 				// Setting rotation directly makes the turn instant, so the RotateTowards below has
 				// nothing left to turn and damping has no effect.
 				transform.rotation = rotation;
@@ -95,10 +93,9 @@ public class trackTowardsTarget : MonoBehaviour
 			else if(target != null)// target acquired, go directly into a chase.
 			{
 				rotation = Quaternion.LookRotation(transform.position - target.transform.position);
-				int y = 0;
-				Vector3 rotationParent2 = rotation.eulerAngles;
-				rotationParent2.z = y;
-				rotation.eulerAngles = rotationParent2;
+				Vector3 rotationAngles = rotation.eulerAngles;
+				rotationAngles.z = 0;
+				rotation.eulerAngles = rotationAngles;
 				transform.rotation = rotation;
 			}
 			
@@ -110,7 +107,7 @@ public class trackTowardsTarget : MonoBehaviour
 	
 		}
 		
-		if(targetSelected == trueValue && target != null && clampToScreen)
+		if(targetSelected && target != null && clampToScreen)
 		{
 			Vector3 relativePosition = camTransform.InverseTransformPoint(target.position);
 			relativePosition.z = Mathf.Max(relativePosition.z, 1);
