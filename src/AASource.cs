@@ -41,8 +41,7 @@ public class AASource : MonoBehaviour
 				
 				float xError = UnityEngine.Random.Range(-accuracy, accuracy);
 				float zError = UnityEngine.Random.Range(-accuracy, accuracy);
-				float yError = 0;
-				yError = UnityEngine.Random.Range(-accuracy, accuracy);
+				float yError = UnityEngine.Random.Range(-accuracy, accuracy);
 				roundDetonationPoint = target.transform.position + new Vector3(xError,yError,zError);
 				
 				// Rounds whose height is at or below yCutoff are not spawned but still use up

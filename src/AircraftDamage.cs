@@ -28,7 +28,6 @@ public class AircraftDamage : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collide)
 	{
-		GameObject gameObject = this.collider.gameObject;
 	}
 
 	public virtual void ApplyDamage(int damage)

@@ -29,7 +29,6 @@ public class AircraftDamageA10AA : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collide)
 	{
-		GameObject gameObject = this.collider.gameObject;
 	}
 
 	public virtual void ApplyDamage(int damage)

@@ -15,7 +15,7 @@ public class AlneroLogo : MonoBehaviour
 	public virtual void Update()
 	{
 		// Uses whole seconds since this scene loaded and leaves once that time is exceeded.
-		if (!(Time.timeSinceLevelLoad <= (float)timeToDisplay))
+		if (Time.timeSinceLevelLoad > timeToDisplay)
 		{
 			Application.LoadLevel("menuScene");
 		}

@@ -27,7 +27,6 @@ public class BosniaLevelScript : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collide)
 	{
-		GameObject gameObject = this.collider.gameObject;
 	}
 
 	public virtual void ApplyDamage(int damage)

@@ -9,7 +9,7 @@ public class DestroyAfterXSeconds : MonoBehaviour
 	public virtual void Start()
 	{
 		// delay is in whole seconds, counted from Start.
-		UnityEngine.Object.Destroy(this.gameObject, (float)this.delay);
+		UnityEngine.Object.Destroy(this.gameObject, this.delay);
 	}
 
 	public virtual void Update()

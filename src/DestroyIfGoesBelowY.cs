@@ -13,7 +13,7 @@ public class DestroyIfGoesBelowY : MonoBehaviour
 	public virtual void Update()
 	{
 		// Removes the object as soon as it drops below yVal, checked every frame.
-		if (!(this.transform.position.y >= this.yVal))
+		if (this.transform.position.y < this.yVal)
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
 		}

@@ -28,7 +28,7 @@ public class DetachOnCommand : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (this.launchTime != 0 && !(Time.time - (float)this.launchTime <= (float)this.armTime))
+		if (this.launchTime != 0 && Time.time - this.launchTime > this.armTime)
 		{
 			this.gameObject.collider.enabled = true;
 		}
@@ -37,13 +37,13 @@ public class DetachOnCommand : MonoBehaviour
 	public virtual void detachFromParent()
 	{
 		// Uses the a10e aircraft's speed, truncated to an int.
-		this.movSpeed = (int)((aircraftControlOpenSeaWithThrottle)(object)GameObject.Find("a10e").GetComponent(typeof(aircraftControlOpenSeaWithThrottle))).speed;
+		this.movSpeed = (int)((aircraftControlOpenSeaWithThrottle)GameObject.Find("a10e").GetComponent(typeof(aircraftControlOpenSeaWithThrottle))).speed;
 		// The rotation is copied before unparenting, so the local axes match the carrier.
 		this.gameObject.transform.rotation = this.gameObject.transform.parent.rotation;
 		this.gameObject.transform.parent = null;
-		Vector3 velocity = this.gameObject.transform.InverseTransformDirection(base.rigidbody.velocity);
+		Vector3 velocity = this.gameObject.transform.InverseTransformDirection(this.rigidbody.velocity);
 		// Local z is set to minus the speed, so the object leaves along the carrier's local -z.
-		velocity.z = (float)-this.movSpeed;
+		velocity.z = -this.movSpeed;
 		// It must be non-kinematic before its velocity is assigned.
 		this.gameObject.transform.rigidbody.isKinematic = false;
 		this.gameObject.transform.rigidbody.velocity = this.gameObject.transform.TransformDirection(velocity);

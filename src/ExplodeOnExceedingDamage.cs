@@ -25,7 +25,6 @@ public class ExplodeOnExceedingDamage : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collide)
 	{
-		GameObject col = collider.gameObject;
 	}
 
 	public virtual void ApplyDamage(int damage)

@@ -25,7 +25,6 @@ public class ExplodeOnExceedingDamageDirectHits : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collide)
 	{
-		GameObject col = collider.gameObject;
 	}
 
 	/// <summary>

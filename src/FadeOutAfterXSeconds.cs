@@ -27,14 +27,13 @@ public class FadeOutAfterXSeconds : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// The delay counts from scene load.
-		if (!(Time.timeSinceLevelLoad <= fadeDelay))
+		if (Time.timeSinceLevelLoad > fadeDelay)
 		{
 			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 			alpha = Mathf.Clamp01(alpha);
 		}
-		float a = alpha;
 		Color color = GUI.color;
-		color.a = a;
+		color.a = alpha;
 		GUI.color = color;
 		// Lower depth draws on top, so -1000 covers other GUI.
 		GUI.depth = drawDepth;

@@ -13,7 +13,7 @@ public class GoToMainMenuAfterXSeconds : MonoBehaviour
 	public virtual void Update()
 	{
 		// The delay counts from the load of this scene.
-		if (!(Time.timeSinceLevelLoad <= delay))
+		if (Time.timeSinceLevelLoad > delay)
 		{
 			Application.LoadLevel("menuScene");
 		}

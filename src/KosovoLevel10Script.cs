@@ -134,7 +134,7 @@ public class KosovoLevel10Script : MonoBehaviour
 
         // Leaves more than 6 s after the whole-second end time. For example, a mission ended at
         // 12.7 s stores 12 and leaves once Time.time passes 18.
-        if (((this.missionEndTime > 0) && (!((Time.time - this.missionEndTime) <= 6))))
+        if (this.missionEndTime > 0 && Time.time - this.missionEndTime > 6)
         {
             if (this.missionComplete)
             {

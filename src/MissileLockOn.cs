@@ -39,7 +39,7 @@ public class MissileLockOn : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        if ((clampToScreen && (UnityEngine.Object)target != (UnityEngine.Object)null) && (UnityEngine.Object)camTransform != (UnityEngine.Object)null)
+        if (clampToScreen && target != null && camTransform != null)
         {
             UnityEngine.Vector3 relativePosition = camTransform.InverseTransformPoint(target.position);
             // Forcing depth to at least 1 keeps a target behind the camera projecting in front of
@@ -51,7 +51,7 @@ public class MissileLockOn : UnityEngine.MonoBehaviour
         }
         else
         {
-            if ((UnityEngine.Object)target != (UnityEngine.Object)null && (UnityEngine.Object)camTransform != (UnityEngine.Object)null)
+            if (target != null && camTransform != null)
             {
                 thisTransform.position = cam.WorldToViewportPoint(target.position + offset);
             }
@@ -68,7 +68,7 @@ public class MissileLockOn : UnityEngine.MonoBehaviour
     }
     public virtual void clearLockOn()
     {
-        target = (UnityEngine.Transform)null;
+        target = null;
         gameObject.guiTexture.enabled = false;
     }
 }

@@ -41,7 +41,7 @@ public class MoveAlongPathStayLevel : UnityEngine.MonoBehaviour
     public virtual void CommenceFlyOff()
     {
     waitingForSoldier = false;
-    if ((UnityEngine.Object)UnityEngine.GameObject.Find("soldier1") != (UnityEngine.Object)null){
+    if (UnityEngine.GameObject.Find("soldier1") != null){
     }
     }
 }

@@ -94,7 +94,7 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         checkIntroCameras();
-        int existingObjectsOnScene = 0;
+        int destroyedCount = 0;
         // Counts destroyed entries, and when all are gone the mission succeeds. An empty array
         // never triggers success. Later calls to endGameSuccess keep the first end time, or a
         // failure's.
@@ -102,8 +102,8 @@ public class NorthKorea1LevelScript : UnityEngine.MonoBehaviour
         {
             if (deployedTargets[i] == null)
             {
-                existingObjectsOnScene++;
-                if (existingObjectsOnScene >= deployedTargets.Length)
+                destroyedCount++;
+                if (destroyedCount >= deployedTargets.Length)
                 {
                     endGameSuccess();
                 }

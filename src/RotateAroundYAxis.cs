@@ -10,6 +10,6 @@ public class RotateAroundYAxis : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        ((UnityEngine.Component)this).gameObject.transform.Rotate(0, UnityEngine.Time.deltaTime * rateOfRotation, 0);
+        gameObject.transform.Rotate(0, UnityEngine.Time.deltaTime * rateOfRotation, 0);
     }
 }

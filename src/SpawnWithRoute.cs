@@ -34,8 +34,7 @@ public class SpawnWithRoute : MonoBehaviour {
 
     public void Spawn()
     {
-        float tempRandom = 0.0f;
-        tempRandom = Random.Range(0.0f, 1.0f);
+        float tempRandom = Random.Range(0.0f, 1.0f);
         Debug.Log("random " + tempRandom);
         GameObject spawnedObject = null;
         // Thresholds are cumulative on one roll. The defaults give 40% object 1, 30% object 2 and

@@ -208,8 +208,7 @@ public class aircraftControl : MonoBehaviour {
     public float determineRotationFromBankAngle(float bank)
     {
         float yaw = 0;
-        // Degrees to radians (pi / 180).
-        bank = bank * 0.017453292f;
+        bank = bank * Mathf.Deg2Rad;
         yaw = bankCoefficient * Mathf.Sin(bank);
         return yaw;
     }

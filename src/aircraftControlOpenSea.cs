@@ -230,8 +230,8 @@ public class aircraftControlOpenSea : MonoBehaviour
             gameObject.transform.Rotate(new Vector3(-0.4f * maneuveurability * Time.deltaTime, 0, 0));
         if (Input.GetKey("down") && controlsEnabled)
             gameObject.transform.Rotate(new Vector3(0.6f * maneuveurability * Time.deltaTime, 0, 0));
-		if(Input.GetKey("left") && controlsEnabled)gameObject.transform.eulerAngles = gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z - maneuveurability*Time.deltaTime);
-		if(Input.GetKey("right") && controlsEnabled)gameObject.transform.eulerAngles = gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z + maneuveurability*Time.deltaTime);
+		if(Input.GetKey("left") && controlsEnabled)gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z - maneuveurability*Time.deltaTime);
+		if(Input.GetKey("right") && controlsEnabled)gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z + maneuveurability*Time.deltaTime);
 		
 		// Euler angles read 0..360, so values above 180 are negative angles. Pitch is held within
 		// -20..+20° (340..20) and roll within -30..+30° (330..30).
@@ -240,14 +240,14 @@ public class aircraftControlOpenSea : MonoBehaviour
 			//Prevent player from doing tailflips. Important for any form of simple controls.
 			if(transform.eulerAngles.x > 20)
 			{if(transform.eulerAngles.x <= 180)
-				{transform.eulerAngles = transform.eulerAngles = new Vector3(20, transform.eulerAngles.y, transform.eulerAngles.z);}}
+				{transform.eulerAngles = new Vector3(20, transform.eulerAngles.y, transform.eulerAngles.z);}}
 			if(transform.eulerAngles.x > 180 && transform.eulerAngles.x < 340)
-			{transform.eulerAngles = transform.eulerAngles = new Vector3(340, transform.eulerAngles.y, transform.eulerAngles.z);}
+			{transform.eulerAngles = new Vector3(340, transform.eulerAngles.y, transform.eulerAngles.z);}
 			if(transform.eulerAngles.z > 30)
 			{if(transform.eulerAngles.z <= 180)
-				{transform.eulerAngles = transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 30);}}
+				{transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 30);}}
 			if(transform.eulerAngles.z > 180 && transform.eulerAngles.z < 330)
-			{transform.eulerAngles = transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 330);}
+			{transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 330);}
 		}
 		#endregion
 		
@@ -288,12 +288,12 @@ public class aircraftControlOpenSea : MonoBehaviour
         
 		if (gameObject.transform.position.z < zBoundsMin)
 		{
-            gameObject.transform.position = gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMin);	
+            gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMin);	
 		}
 		
 		if(gameObject.transform.position.z > zBoundsMax)
 		{
-            gameObject.transform.position = gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMax);
+            gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMax);
 		}
 		#endregion	
 		
@@ -301,7 +301,7 @@ public class aircraftControlOpenSea : MonoBehaviour
 		
 		if(gameObject.transform.position.y > yBoundsMax)
 		{
-			gameObject.transform.position = gameObject.transform.position = new Vector3(gameObject.transform.position.x, yBoundsMax, gameObject.transform.position.z);	
+			gameObject.transform.position = new Vector3(gameObject.transform.position.x, yBoundsMax, gameObject.transform.position.z);	
 		}
 		
 		#endregion
@@ -310,11 +310,11 @@ public class aircraftControlOpenSea : MonoBehaviour
 		
 		if(gameObject.transform.position.x < xBoundsMin)
 		{
-			gameObject.transform.position = gameObject.transform.position = new Vector3(xBoundsMin,gameObject.transform.position.y,gameObject.transform.position.z);	
+			gameObject.transform.position = new Vector3(xBoundsMin,gameObject.transform.position.y,gameObject.transform.position.z);	
 		}
 		if(gameObject.transform.position.x > xBoundsMax)
 		{
-			gameObject.transform.position = gameObject.transform.position = new Vector3(xBoundsMax,gameObject.transform.position.y,gameObject.transform.position.z);	
+			gameObject.transform.position = new Vector3(xBoundsMax,gameObject.transform.position.y,gameObject.transform.position.z);	
 		}
 		#endregion
 	}

@@ -217,24 +217,24 @@ public class aircraftControlOpenSeaWithThrottle : MonoBehaviour
             gameObject.transform.Rotate(new Vector3(-0.4f * maneuveurability * Time.deltaTime, 0, 0));
         if (Input.GetKey("down") && controlsEnabled == true)
             gameObject.transform.Rotate(new Vector3(0.6f * maneuveurability * Time.deltaTime, 0, 0));
-		if(Input.GetKey("left") && controlsEnabled == true)gameObject.transform.eulerAngles = gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z - maneuveurability*Time.deltaTime);
-		if(Input.GetKey("right") && controlsEnabled == true)gameObject.transform.eulerAngles = gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z + maneuveurability*Time.deltaTime);
+		if(Input.GetKey("left") && controlsEnabled == true)gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z - maneuveurability*Time.deltaTime);
+		if(Input.GetKey("right") && controlsEnabled == true)gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,gameObject.transform.eulerAngles.z + maneuveurability*Time.deltaTime);
 		
 		if(advancedControls == false)
 		{
 			//Prevent player from doing tailflips. Important for any form of simple controls.
 			if(transform.eulerAngles.x > 20)
 			{if(transform.eulerAngles.x <= 180)
-				{transform.eulerAngles = transform.eulerAngles = new Vector3(20, transform.eulerAngles.y, transform.eulerAngles.z);}}
+				{transform.eulerAngles = new Vector3(20, transform.eulerAngles.y, transform.eulerAngles.z);}}
 			// Holds pitch within -20..+20° and roll within -30..+30°, but only under simple
 			// controls.
 			if(transform.eulerAngles.x > 180 && transform.eulerAngles.x < 340)
-			{transform.eulerAngles = transform.eulerAngles = new Vector3(340, transform.eulerAngles.y, transform.eulerAngles.z);}
+			{transform.eulerAngles = new Vector3(340, transform.eulerAngles.y, transform.eulerAngles.z);}
 			if(transform.eulerAngles.z > 30)
 			{if(transform.eulerAngles.z <= 180)
-				{transform.eulerAngles = transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 30);}}
+				{transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 30);}}
 			if(transform.eulerAngles.z > 180 && transform.eulerAngles.z < 330)
-			{transform.eulerAngles = transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 330);}
+			{transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 330);}
 		}
 		#endregion
     }
@@ -265,18 +265,18 @@ public class aircraftControlOpenSeaWithThrottle : MonoBehaviour
         
 		if (gameObject.transform.position.z < zBoundsMin)
 		{
-            gameObject.transform.position = gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMin);
+            gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMin);
 		}
 		
 		if(gameObject.transform.position.z > zBoundsMax)
 		{
-            gameObject.transform.position = gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMax);
+            gameObject.transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, zBoundsMax);
 		}
 		#endregion	
 		#region	y axis
 		if(gameObject.transform.position.y > yBoundsMax)
 		{
-			gameObject.transform.position = gameObject.transform.position = new Vector3(gameObject.transform.position.x, yBoundsMax, gameObject.transform.position.z);	
+			gameObject.transform.position = new Vector3(gameObject.transform.position.x, yBoundsMax, gameObject.transform.position.z);	
 		}
 		
 		#endregion
@@ -284,11 +284,11 @@ public class aircraftControlOpenSeaWithThrottle : MonoBehaviour
 		
 		if(gameObject.transform.position.x < xBoundsMin)
 		{
-			gameObject.transform.position = gameObject.transform.position = new Vector3(xBoundsMin,gameObject.transform.position.y,gameObject.transform.position.z);	
+			gameObject.transform.position = new Vector3(xBoundsMin,gameObject.transform.position.y,gameObject.transform.position.z);	
 		}
 		if(gameObject.transform.position.x > xBoundsMax)
 		{
-			gameObject.transform.position = gameObject.transform.position = new Vector3(xBoundsMax,gameObject.transform.position.y,gameObject.transform.position.z);	
+			gameObject.transform.position = new Vector3(xBoundsMax,gameObject.transform.position.y,gameObject.transform.position.z);	
 		}
 		#endregion
 	}
